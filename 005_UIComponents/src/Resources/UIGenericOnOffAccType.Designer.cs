@@ -1,0 +1,85 @@
+namespace UIComponents.Resources {
+    /// <summary>
+    ///   Classe di risorse fortemente tipizzata per la ricerca di stringhe localizzate e così via.
+    /// </summary>
+    // Questa classe è stata generata automaticamente dalla classe StronglyTypedResourceBuilder.
+    // Per aggiungere o rimuovere un membro, modificare il file con estensione ResX ed eseguire nuovamente ResGen
+    // con l'opzione /str oppure ricompilare il progetto VS.
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class UIGenericOnOffAccType {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal UIGenericOnOffAccType() {
+        }
+        
+        /// <summary>
+        ///   Restituisce l'istanza di ResourceManager nella cache utilizzata da questa classe.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("UIComponents.Resources.UIGenericOnOffAccType", typeof(UIGenericOnOffAccType).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Esegue l'override della proprietà CurrentUICulture del thread corrente per tutte le
+        ///   ricerche di risorse che utilizzano questa classe di risorse fortemente tipizzata.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string t_offP {
+            get {
+                return ResourceManager.GetString("t_offP", resourceCulture);
+            }
+        }
+        
+        internal static string t_offP_onR {
+            get {
+                return ResourceManager.GetString("t_offP_onR", resourceCulture);
+            }
+        }
+        
+        internal static string t_on_off_NA {
+            get {
+                return ResourceManager.GetString("t_on_off_NA", resourceCulture);
+            }
+        }
+        
+        internal static string t_on_off_NC {
+            get {
+                return ResourceManager.GetString("t_on_off_NC", resourceCulture);
+            }
+        }
+        
+        internal static string t_onP {
+            get {
+                return ResourceManager.GetString("t_onP", resourceCulture);
+            }
+        }
+        
+        internal static string t_onP_offR {
+            get {
+                return ResourceManager.GetString("t_onP_offR", resourceCulture);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace UIComponents {
+    class UIInterface {
+        public UIInterface() {
+
+        }
+    }
+}

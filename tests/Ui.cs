@@ -1,0 +1,23 @@
+// Test helper shared by the test projects: runs WinForms code on one STA thread and pumps messages.
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+static class Ui {
+    /// <summary>Runs body on a fresh STA thread (WinForms wants one UI thread) and rethrows its failure.</summary>
+    public static void Run(Action body) {
+        Exception failure = null;
+        var t = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        t.Join();
+        if (failure != null) throw new Exception("UI thread failed", failure);
+    }
+
+    /// <summary>Pumps messages until done() holds or the time runs out; returns done().</summary>
+    public static bool PumpUntil(Func<bool> done, int milliseconds = 5000) {
+        var end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+        return done();
+    }
+}

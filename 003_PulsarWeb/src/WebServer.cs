@@ -148,7 +148,7 @@ namespace PulsarWeb
                         return true; ;
                 }
                 else
-                    return true;
+                    return false;
             }
             catch (Exception)
             {
@@ -598,7 +598,7 @@ namespace PulsarWeb
                                             {
                                                 update_timecounter = 0;
                                                 sResponse = GetStatus();
-                                                SendHeader(sHttpVersion, "text/html", sResponse.Length, " 200 OK", ref mySocket);
+                                                SendHeader(sHttpVersion, "text/html", Encoding.UTF8.GetByteCount(sResponse), " 200 OK", ref mySocket);
                                                 SendToBrowser(sResponse, ref mySocket);
                                             }
                                         }
@@ -613,21 +613,21 @@ namespace PulsarWeb
                                             }
 
                                             sResponse = GetStatus();
-                                            SendHeader(sHttpVersion, "text/html", sResponse.Length, " 200 OK", ref mySocket);
+                                            SendHeader(sHttpVersion, "text/html", Encoding.UTF8.GetByteCount(sResponse), " 200 OK", ref mySocket);
                                             SendToBrowser(sResponse, ref mySocket);
                                         }
                                         break;
                                     case "updateAll": // aggiornamento di tutto
                                         {
                                             sResponse = GetStatus();
-                                            SendHeader(sHttpVersion, "text/html", sResponse.Length, " 200 OK", ref mySocket);
+                                            SendHeader(sHttpVersion, "text/html", Encoding.UTF8.GetByteCount(sResponse), " 200 OK", ref mySocket);
                                             SendToBrowser(sResponse, ref mySocket);
                                         }
                                         break;
                                     case "fieldsStatus": // aggiornamento dei soli valori di stato dei campi
                                         {
                                             sResponse = GetFieldsStatus();
-                                            SendHeader(sHttpVersion, "text/html", sResponse.Length, " 200 OK", ref mySocket);
+                                            SendHeader(sHttpVersion, "text/html", Encoding.UTF8.GetByteCount(sResponse), " 200 OK", ref mySocket);
                                             SendToBrowser(sResponse, ref mySocket);
                                         }
                                         break;
@@ -641,7 +641,7 @@ namespace PulsarWeb
 
                                             sResponse = "OK";
 
-                                            SendHeader(sHttpVersion, "text/html", sResponse.Length, " 200 OK", ref mySocket);
+                                            SendHeader(sHttpVersion, "text/html", Encoding.UTF8.GetByteCount(sResponse), " 200 OK", ref mySocket);
                                             SendToBrowser(sResponse, ref mySocket);
                                         }
                                         break;
@@ -693,7 +693,7 @@ namespace PulsarWeb
                 }
                 catch(Exception e)
                 {
-                    MessageBox.Show("ATTENZIONE : " + e.Message); // testing purposes only
+                    Console.WriteLine("ATTENZIONE : " + e.Message);
                 }
             }
         }

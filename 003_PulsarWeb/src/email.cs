@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Web.Mail;
 
 namespace PulsarWeb
@@ -43,7 +44,8 @@ namespace PulsarWeb
             set { _textArray = value; }
         }
 
-        private string smtp_server = "smtp.mailrelay.example";
+        // The relay host comes from the "smtp_server" application setting (the port is always 25).
+        private string smtp_server = ConfigurationManager.AppSettings["smtp_server"] ?? "smtp.mailrelay.example";
         private string userName = "";
         private string password = "";
 
@@ -70,7 +72,10 @@ namespace PulsarWeb
             if(DateTime.Now.CompareTo(last_sending_time.AddMinutes(inter_mail_min_time))>0)
             {
                 if (i_send_email(_dest, _from, _subject, _body, _textArray))
+                {
+                    last_sending_time = DateTime.Now;
                     return true;
+                }
             }
 
             return false;

@@ -25,4 +25,24 @@ public class WebServerTests {
             server.KillServer();
         }
     }
+
+    [Fact]
+    public void StatusTextIsSentWholeAndASecondServerOnTheBusyPortReportsItIsOff() {
+        string root = Path.Combine(Path.GetTempPath(), "webroot_" + Path.GetRandomFileName());
+        Directory.CreateDirectory(root);
+        File.WriteAllText(Path.Combine(root, "index.html"), "x");
+        var server = new WebServer(root + "/", "index.html");
+        server.get_status = () => "Temperatura città 21°";
+        var second = new WebServer(root + "/", "index.html");
+        try {
+            Assert.False(second.ServerStatusOn());
+            using (var http = new HttpClient()) {
+                byte[] body = http.GetByteArrayAsync("http://127.0.0.1:5050/index.html?cmd=connect").Result;
+                Assert.Equal("Temperatura città 21°", Encoding.UTF8.GetString(body));
+            }
+        }
+        finally {
+            server.KillServer();
+        }
+    }
 }

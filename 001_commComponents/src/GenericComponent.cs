@@ -32,6 +32,7 @@ namespace commComponents {
         
     public d_searchObjByType searchObjByType = null;
     public d_searchCommandDescs searchCommandDescs = null;
+    public d_searchStatusDescs searchStatusDescs = null;
     public d_validateNewFile validateNewFile = null;
 
     /************************************************************************/
@@ -43,6 +44,7 @@ namespace commComponents {
       this.proxy_call = m_call;
       this.searchObjByType = m_search;
       this.searchCommandDescs = m_searchCmds;
+      this.searchStatusDescs = m_searchStatus;
       this.propEditorRefresh = m_refresh;
       this.validateNewFile = m_validate;
       this.project_dir = prj;
@@ -190,7 +192,7 @@ namespace commComponents {
     public static CommunicationObject KnxGroupIntoCommObjExt(
       string group, CommunicationObject.ObjFunctionType funct_type,
       ArrayList comm_objects, Hashtable ets_coll,
-      CommunicationObject existing_comm_obj, bool has_multiple
+      CommunicationObject existing_comm_obj = null, bool has_multiple = false
     ) {
       // check if group is empty or invalid format
       if (false == KNXObject.isValidKnxGroup(ref group)) {

@@ -74,7 +74,7 @@ namespace commComponents
                     myForm.Text = (string)field.GetValue(context.Instance);
                 }
                 else if (context.Instance.GetType().GetMember("_parent").Length > 0 &&
-                    cont.GetType().GetMember("_name").Length > 0)
+                    (cont = ((FieldInfo)context.Instance.GetType().GetMember("_parent").GetValue(0)).GetValue(context.Instance)).GetType().GetMember("_name").Length > 0)
                 {
                     FieldInfo field = (FieldInfo)cont.GetType().GetMember("_name").GetValue(0);
                     myForm.Text = (string)field.GetValue(cont);

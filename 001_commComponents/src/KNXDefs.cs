@@ -10,10 +10,8 @@ using System.Windows.Forms;
 using commComponents.Calculator;
 using commComponents;
 using UndoMethods;
-using commComponents.Interface;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
-using commComponents.IRTrans;
 
 
 

@@ -279,7 +279,7 @@ namespace commComponents
             }
 
 			// if we got here, let default behavior
-			return base.IsInputKey(keyData);
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		/// <summary>

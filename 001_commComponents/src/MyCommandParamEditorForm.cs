@@ -499,7 +499,7 @@ namespace commComponents
                 catch
                 {
                     treeView1.SelectedNode = null;
-                    sel_item = null;
+                    my_sel_item = null;
                 }
             }
         }

@@ -549,7 +549,8 @@ namespace commComponents
                 lm.ShowDialog();
             }
 
-            this.license.licenseNumber = licenseNumberTemp;
+            // The tree has no Lutron node, so that bit is kept as it was.
+            this.license.licenseNumber = licenseNumberTemp | (this.license.licenseNumber & (long)CfgLicense.CfgLicenseType.UPSWLUTRON);
             this.license.clientNumber = (int)numClient.Value;
 
             this.DialogResult = DialogResult.OK;

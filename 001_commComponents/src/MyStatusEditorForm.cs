@@ -216,7 +216,7 @@ namespace commComponents {
 					treeView1.SelectedNode = treeView1.Nodes[my_sel_item.id].Nodes[my_sel_item.status_type_id.ToString()];
 				} catch {
 					treeView1.SelectedNode = null;
-					sel_item = null;
+					my_sel_item = null;
 				}
 			}
 		}

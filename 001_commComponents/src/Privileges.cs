@@ -106,18 +106,18 @@ namespace commComponents
 
             PropertyDescriptor minute_descriptor = TypeDescriptor.GetProperties(this)["inactivity_interval"];
             BrowsableAttribute attrib_minute = (BrowsableAttribute)minute_descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldinfo_minute = attrib_minute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fieldinfo_minute = attrib_minute.GetType().GetField(Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             fieldinfo_minute.SetValue(attrib_minute, _use_inactivity_timer);
 
 
             PropertyDescriptor function_descriptor = TypeDescriptor.GetProperties(this)["inactivity_function"];
             BrowsableAttribute attrib_function = (BrowsableAttribute)function_descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldinfo_function = attrib_function.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fieldinfo_function = attrib_function.GetType().GetField(Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             fieldinfo_function.SetValue(attrib_function, _use_inactivity_timer);
 
             PropertyDescriptor page_descriptor = TypeDescriptor.GetProperties(this)["inactivity_page"];
             BrowsableAttribute attrib_page = (BrowsableAttribute)page_descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldinfo_page = attrib_page.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fieldinfo_page = attrib_page.GetType().GetField(Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             fieldinfo_page.SetValue(attrib_page, _use_inactivity_timer);
         }
         public void copyPropertiesFromGroup(GroupObj group)

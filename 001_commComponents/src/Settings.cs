@@ -13,7 +13,6 @@ using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Collections.Specialized;
-using UndoMethods.Properties;
 
 
 namespace commComponents
@@ -241,7 +240,9 @@ namespace commComponents
 
         private static SecurityProtocolType actual_security_protocol = SecurityProtocolType.Tls;
 
-        private const string cloud_url_base = "https://data.uploadcloud.example/cloudservice/";
+        // The application setting "cloud_url_base" (appSettings of the program's .config) can
+        // point the upload at another server.
+        private static readonly string cloud_url_base = System.Configuration.ConfigurationManager.AppSettings["cloud_url_base"] ?? "https://data.uploadcloud.example/cloudservice/";
         private const string cloud_url_login = "login.php";
         private const string cloud_url_upload = "proj_upload.php";
 

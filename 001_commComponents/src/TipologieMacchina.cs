@@ -93,11 +93,12 @@ namespace commComponents {
 
 		/// <summary>
 		/// Takes one address with an optional '*' prefix, which is stripped before validation and
-		/// recorded in internal_use; no splitting is done. On rejection it returns early with
-		/// addresses null, a case ToString handles.
+		/// recorded in internal_use; no splitting is done. Empty or rejected text leaves the
+		/// address list empty.
 		/// </summary>
 		public KnxWriteGroup(Boolean internal_enabled_s, String attr_value) {
 			internal_enabled = internal_enabled_s;
+			addresses = new List<String>();
 			if (attr_value.StartsWith("*")) {
 				String val_tmp = attr_value.Substring(1);
 				if (!KNXObject.isValidKnxGroupNum(ref val_tmp)) return;

@@ -7,14 +7,10 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing;
-using commComponents.Interface;
 using commComponents;
 using commComponents.Calculator;
 using commComponents.Calculator.Parser;
-using commComponents.Editor;
 using System.Drawing.Printing;
-using commComponents.IRTrans;
-using commComponents.WindowsMediaPlayer;
 
 namespace commComponents
 {

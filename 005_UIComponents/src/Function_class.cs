@@ -4,6 +4,7 @@ using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using commComponents;
+using commComponents.GlobalizedPropertyGrid;
 using System.ComponentModel;
 using sysComponents;
 
@@ -136,23 +137,23 @@ namespace UIComponents
                 
                 descriptor = prop;
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 value.SetValue(attrib, true);
             }
             
             descriptor = TypeDescriptor.GetProperties(this)["res_character"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, false);
 
             descriptor = TypeDescriptor.GetProperties(this)["pin_code"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, _pin_protected);
 
             descriptor = TypeDescriptor.GetProperties(this)["pin_protected"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, true);
 
             propEditorRefresh();

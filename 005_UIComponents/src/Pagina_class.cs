@@ -9,8 +9,6 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Xml;
 using commComponents;
-using commComponents.Configurator;
-using commComponents.ETSModel;
 using commComponents.GlobalizedPropertyGrid;
 using sysComponents;
 
@@ -161,19 +159,19 @@ namespace UIComponents
             foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(this))
             {
                 BrowsableAttribute attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                FieldInfo fieldToChange = attribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+                FieldInfo fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
                 fieldToChange.SetValue(attribute, true);
             }
 
             //verifico se devo settare i pin_code
             PropertyDescriptor descriptor2 = TypeDescriptor.GetProperties(this)["pin_code"];
             BrowsableAttribute attribute2 = (BrowsableAttribute)descriptor2.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldToChange2 = attribute2.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo fieldToChange2 = attribute2.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.NonPublic);
             fieldToChange2.SetValue(attribute2, _pin_protected);
 
             descriptor2 = TypeDescriptor.GetProperties(this)["pin_protected"];
             attribute2 = (BrowsableAttribute)descriptor2.Attributes[typeof(BrowsableAttribute)];
-            fieldToChange2 = attribute2.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.NonPublic);
+            fieldToChange2 = attribute2.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.NonPublic);
             fieldToChange2.SetValue(attribute2, true);
 
 

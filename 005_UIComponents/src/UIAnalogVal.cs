@@ -8,12 +8,10 @@ using commComponents;
 using commComponents.CustomAttributes;
 using commComponents.GlobalizedPropertyGrid;
 using sysComponents;
-using sysComponents.logging;
-using commComponents.GenericCommandDesc;
+using static commComponents.GenericCommandDesc;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel;
 using System.Drawing.Design;
-using UndoMethods.ParamCollection;
 using commComponents.ModColorDialog;
 using System.Drawing.Drawing2D;
 
@@ -110,7 +108,7 @@ namespace UIComponents
             _sign = false;
             if (XmlCfg.Attributes["sign"] != null)
             {
-                bool.TryParse(XmlCfg.Attributes["sign"].Value.ToString(), out _sign);
+                _sign = XmlCfg.Attributes["sign"].Value == "1";
             }
 
             if (XmlCfg.Attributes["color"] != null)
@@ -606,7 +604,7 @@ namespace UIComponents
             //--
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             fld_Browsable.SetValue(attribute, true);
 
             // imposto la visibilità del valore in base alla grafica dell'object
@@ -633,22 +631,22 @@ namespace UIComponents
                 case UIAnalogSource.KNX:
                     descriptor = TypeDescriptor.GetProperties(this)["value_type"];
                     attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                    fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                    fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                     fld_Browsable.SetValue(attribute, true);
 
                     descriptor = TypeDescriptor.GetProperties(this)["value_group"];
                     attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                    fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                    fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                     fld_Browsable.SetValue(attribute, true);
 
                     descriptor = TypeDescriptor.GetProperties(this)["command"];
                     attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                    fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                    fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                     fld_Browsable.SetValue(attribute, false);
 
                     descriptor = TypeDescriptor.GetProperties(this)["cmd_params"];
                     attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                    fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                    fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                     fld_Browsable.SetValue(attribute, false);
 
                     break;
@@ -669,12 +667,12 @@ namespace UIComponents
                     case UIAnalogSource.KNX:
                         descriptor = TypeDescriptor.GetProperties(this)["value_send_group"];         // abilito visione gruppo
                         attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                        fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                        fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                         fld_Browsable.SetValue(attribute, true);
 
                         descriptor = TypeDescriptor.GetProperties(this)["step_slider"];         // abilito visione step per slider
                         attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                        fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                        fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                         fld_Browsable.SetValue(attribute, true);
 
                         break;
@@ -684,12 +682,12 @@ namespace UIComponents
             {
                 descriptor = TypeDescriptor.GetProperties(this)["value_send_group"];          // disabilito visione gruppo
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, false);
 
                 descriptor = TypeDescriptor.GetProperties(this)["step_slider"];         //  disabilito visione step per slider
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, false);
             }
             propEditorRefresh();
@@ -710,45 +708,45 @@ namespace UIComponents
 
                 descriptor = TypeDescriptor.GetProperties(this)["v_decimal"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, true);
                 
                 descriptor = TypeDescriptor.GetProperties(this)["v_with_sign"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, true);
                 
                 descriptor = TypeDescriptor.GetProperties(this)["v_text_color"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, true);
 
 
                 descriptor = TypeDescriptor.GetProperties(this)["measure_unit"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, true);
             }
             else
             {
                 descriptor = TypeDescriptor.GetProperties(this)["v_decimal"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, false);
 
                 descriptor = TypeDescriptor.GetProperties(this)["v_with_sign"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, false);
 
                 descriptor = TypeDescriptor.GetProperties(this)["v_text_color"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, false);
 
                 descriptor = TypeDescriptor.GetProperties(this)["measure_unit"];
                 attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                fld_Browsable = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                fld_Browsable = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 fld_Browsable.SetValue(attribute, false);
             }
 
@@ -762,7 +760,7 @@ namespace UIComponents
         /* durante le operazioni del CPG  */
         /**********************************/
 
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement element = (XmlElement)oggetto;
             XmlDocument mia_doc = oggetto.OwnerDocument;
@@ -851,6 +849,16 @@ namespace UIComponents
                                 else
                                 {
                                     com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.onebyte, comm_objects, ets_coll, null, false);
+                                }
+                                break;
+                            case UIAnalogValEIBType.onebytesigned:
+                                if (value_send_group.internal_use)
+                                {
+                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.value1byte_signed_internal, comm_objects, ets_coll, null, false);
+                                }
+                                else
+                                {
+                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.onebytesigned, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.fourbyteintsigned:

@@ -52,7 +52,7 @@ namespace UIComponents
             base.updatePropertyEditorWhenSelected();
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute at = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            System.Reflection.FieldInfo fi = at.GetType().GetField("browsable", (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
+            System.Reflection.FieldInfo fi = at.GetType().GetField(commComponents.Utilities.BrowsableField, (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
             fi.SetValue(at, true);
             propEditorRefresh();
         }

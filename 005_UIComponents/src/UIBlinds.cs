@@ -207,7 +207,7 @@ namespace UIComponents
             BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
             // BrowsableAttribute has no public setter, so reflection writes its private
             // "browsable" field on the attribute instance the descriptor returns.
-            FieldInfo fieldToChange = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            FieldInfo fieldToChange = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             fieldToChange.SetValue(attrib, true);
 
             UpdatePropertyGridVisibleItems();
@@ -219,7 +219,7 @@ namespace UIComponents
         /// returns false at the first mapping that fails, and the attributes written before that
         /// remain on the element.
         /// </summary>
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement current = (XmlElement)oggetto;
             XmlDocument xml_doc = oggetto.OwnerDocument;
@@ -313,7 +313,7 @@ namespace UIComponents
             //update main component chrono
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["chrono_obj"];
             BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldToChange = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            FieldInfo fieldToChange = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             fieldToChange.SetValue(attrib, _has_time_schedule);
 
             //call event to refrash property grid
@@ -348,7 +348,7 @@ namespace UIComponents
         #endregion
 
         #region properties
-        [Browsable(true), GlobalizedPropertyGrid.PropertyOrder(15),
+        [Browsable(true), commComponents.GlobalizedPropertyGrid.PropertyOrder(15),
          Editor(typeof(ImageSelEditor), typeof(System.Drawing.Design.UITypeEditor)),
         TypeConverter(typeof(ImageTypeConverter))]
         public int gr_type
@@ -369,7 +369,7 @@ namespace UIComponents
             }
         }
 
-        [Browsable(true), TypeConverter(typeof(MyBoolConverter)), GlobalizedPropertyGrid.PropertyOrder(16)]
+        [Browsable(true), TypeConverter(typeof(MyBoolConverter)), commComponents.GlobalizedPropertyGrid.PropertyOrder(16)]
         public bool use_background
         {
             get
@@ -389,7 +389,7 @@ namespace UIComponents
    
         /*priorità da 30 in su per comunication objects che appariranno alla fine dell'elenco properties*/
 
-        [GlobalizedPropertyGrid.PropertyOrder(30), Browsable(true), TypeConverter(typeof(KnxGroupAddressConverter)),
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(30), Browsable(true), TypeConverter(typeof(KnxGroupAddressConverter)),
          Editor(typeof(KnxWriteGroupEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public KnxWriteGroup move_group
         {
@@ -414,7 +414,7 @@ namespace UIComponents
         }
 
         [Browsable(true), TypeConverter(typeof(KnxGroupAddressConverter)),
-         Editor(typeof(KnxWriteGroupEditor), typeof(System.Drawing.Design.UITypeEditor)), GlobalizedPropertyGrid.PropertyOrder(31)]
+         Editor(typeof(KnxWriteGroupEditor), typeof(System.Drawing.Design.UITypeEditor)), commComponents.GlobalizedPropertyGrid.PropertyOrder(31)]
         public KnxWriteGroup stop_group
         {
             get
@@ -434,7 +434,7 @@ namespace UIComponents
         }
 
         [Browsable(true), TypeConverter(typeof(KnxGroupAddressConverter)),
-         Editor(typeof(KnxWriteGroupEditor), typeof(System.Drawing.Design.UITypeEditor)), GlobalizedPropertyGrid.PropertyOrder(32)]
+         Editor(typeof(KnxWriteGroupEditor), typeof(System.Drawing.Design.UITypeEditor)), commComponents.GlobalizedPropertyGrid.PropertyOrder(32)]
         public KnxWriteGroup value_set_group
         {
             get
@@ -454,7 +454,7 @@ namespace UIComponents
         }
 
         [Browsable(true), TypeConverter(typeof(KnxGroupAddressConverter)),
-         Editor(typeof(KnxReadGroupEditor), typeof(System.Drawing.Design.UITypeEditor)), GlobalizedPropertyGrid.PropertyOrder(33)]
+         Editor(typeof(KnxReadGroupEditor), typeof(System.Drawing.Design.UITypeEditor)), commComponents.GlobalizedPropertyGrid.PropertyOrder(33)]
         public KnxReadGroup value_fb_group
         {
             get
@@ -472,7 +472,7 @@ namespace UIComponents
             }
         }
 
-        [Browsable(true), TypeConverter(typeof(MyBoolConverter)), GlobalizedPropertyGrid.PropertyOrder(40)]
+        [Browsable(true), TypeConverter(typeof(MyBoolConverter)), commComponents.GlobalizedPropertyGrid.PropertyOrder(40)]
         public bool inverted
         {
             get
@@ -487,7 +487,7 @@ namespace UIComponents
         }
 
         //cronologiche
-        [Browsable(true), GlobalizedPropertyGrid.PropertyOrder(50), TypeConverter(typeof(MyBoolConverter))]
+        [Browsable(true), commComponents.GlobalizedPropertyGrid.PropertyOrder(50), TypeConverter(typeof(MyBoolConverter))]
         public Boolean has_time_schedule
         {
             get
@@ -505,7 +505,7 @@ namespace UIComponents
             }
         }
 
-        [Browsable(true), TypeConverter(typeof(UIChronoSwitchConverter)), GlobalizedPropertyGrid.PropertyOrder(51)]
+        [Browsable(true), TypeConverter(typeof(UIChronoSwitchConverter)), commComponents.GlobalizedPropertyGrid.PropertyOrder(51)]
         public SysChronoSwitch chrono_obj
         {
             get

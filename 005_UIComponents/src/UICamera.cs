@@ -114,7 +114,7 @@ namespace UIComponents {
 
             PropertyDescriptor d = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute a = (BrowsableAttribute)d.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo field = a.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo field = a.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             field.SetValue(a, false);
 
             propEditorRefresh();

@@ -155,7 +155,7 @@ namespace UIComponents
 
             PropertyDescriptor pr_desc = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute pr_brows = (BrowsableAttribute)pr_desc.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo pr_ro_brows = pr_brows.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo pr_ro_brows = pr_brows.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_brows.SetValue(pr_brows, true);
 
             UpdatePropertyGridVisibleItems();
@@ -167,7 +167,7 @@ namespace UIComponents
             //scala
             PropertyDescriptor show_scale_pr = TypeDescriptor.GetProperties(this)["interval"];
             BrowsableAttribute bas = (BrowsableAttribute)show_scale_pr.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo pr_ro_ip = bas.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo pr_ro_ip = bas.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_ip.SetValue(bas, !_show_bar);
             propEditorRefresh();
         }
@@ -232,7 +232,7 @@ namespace UIComponents
             set
             {
                 _show_bar = value;
-                my_node.SetAttribute("show_bar", _show_bar ? "1" : "0");
+                ((XmlElement)my_node).SetAttribute("show_bar", _show_bar ? "1" : "0");
                 proxy_call("TO_UI_setObjAttribute", new object[] { "show_bar", _show_bar ? "1" : "0" });
                 UpdatePropertyGridVisibleItems();
             }
@@ -252,7 +252,7 @@ namespace UIComponents
             {
                 _interval = value;
                 String s = ((int)value).ToString();
-                my_node.SetAttribute("data_interval", s);
+                ((XmlElement)my_node).SetAttribute("data_interval", s);
                 proxy_call("TO_UI_setObjAttribute", new object[] { "data_interval", s });
 
             }
@@ -353,25 +353,25 @@ namespace UIComponents
             //custom_range
             PropertyDescriptor show_scale_pr = TypeDescriptor.GetProperties(this)["custom_range"];
             BrowsableAttribute bas = (BrowsableAttribute)show_scale_pr.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo pr_ro_ip = bas.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo pr_ro_ip = bas.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_ip.SetValue(bas, _type == UIChartAxisType.y);
 
             //y_min
             show_scale_pr = TypeDescriptor.GetProperties(this)["y_min"];
             bas = (BrowsableAttribute)show_scale_pr.Attributes[typeof(BrowsableAttribute)];
-            pr_ro_ip = bas.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
+            pr_ro_ip = bas.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_ip.SetValue(bas, _type == UIChartAxisType.y && _custom_range);
 
             //y_max
             show_scale_pr = TypeDescriptor.GetProperties(this)["y_max"];
             bas = (BrowsableAttribute)show_scale_pr.Attributes[typeof(BrowsableAttribute)];
-            pr_ro_ip = bas.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
+            pr_ro_ip = bas.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_ip.SetValue(bas, _type == UIChartAxisType.y && _custom_range);
 
             //y_step
             show_scale_pr = TypeDescriptor.GetProperties(this)["y_step"];
             bas = (BrowsableAttribute)show_scale_pr.Attributes[typeof(BrowsableAttribute)];
-            pr_ro_ip = bas.GetType().GetField("browsable", BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
+            pr_ro_ip = bas.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.IgnoreCase | BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_ip.SetValue(bas, _type == UIChartAxisType.y && _custom_range);
         }
         #endregion

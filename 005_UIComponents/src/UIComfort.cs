@@ -379,14 +379,14 @@ namespace UIComponents
         {
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)[property];
             BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             isBrowsable.SetValue(attrib, false);
         }
         private void showProperty(string property, bool condition = true)
         {
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)[property];
             BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             isBrowsable.SetValue(attrib, condition);
         }
 
@@ -425,7 +425,7 @@ namespace UIComponents
             catch { }
         }
 
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             //creo i riferimenti agli indici dei gruppi di comunicazioni, ripetendo la procedura anche per tutti gli altri componenti che hanno comm_object
             CommunicationObject comm;

@@ -90,7 +90,7 @@ namespace UIComponents
         /// <param name="oggetto"></param>
         /// <param name="comm_objects"></param>
         /// <param name="ets_coll"></param>
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement my_node = (XmlElement)oggetto;
             XmlDocument my_doc = oggetto.OwnerDocument;
@@ -149,7 +149,7 @@ namespace UIComponents
 
             PropertyDescriptor pr_desc = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute pr_brows = (BrowsableAttribute)pr_desc.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo pr_ro_brows = pr_brows.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo pr_ro_brows = pr_brows.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             pr_ro_brows.SetValue(pr_brows, true);
 
             UpdatePropertyGridVisibleItems();
@@ -171,7 +171,7 @@ namespace UIComponents
 
         // ************************** use background ***************************
 
-        [GlobalizedPropertyGrid.PropertyOrderAttribute(25)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrderAttribute(25)]
         [TypeConverter(typeof(MyBoolConverter))]
         [Browsable(true)]
         public bool use_background
@@ -182,7 +182,7 @@ namespace UIComponents
                 _use_background = value;
 
                 // aggiorna attributo in xml
-                my_node.SetAttribute("use_background", value.ToString());
+                ((XmlElement)my_node).SetAttribute("use_background", value.ToString());
 
                 proxy_call("TO_UI_setObjAttribute", new object[]{"use_backg", value.ToString()});
             }
@@ -191,7 +191,7 @@ namespace UIComponents
 
         // ************************** cdz ctrl ***************************
 
-        [GlobalizedPropertyGrid.PropertyOrderAttribute(86)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrderAttribute(86)]
         [TypeConverter(typeof(UICdzDeviceControllerConverter))]
         [Browsable(true)]
         public SysCDZController cdzController
@@ -204,11 +204,11 @@ namespace UIComponents
                 // aggiorna attributo in xml
                 if (value == null)
                 {
-                    my_node.RemoveAttribute("cdz_controller_index");
+                    ((XmlElement)my_node).RemoveAttribute("cdz_controller_index");
                 }
                 else
                 {
-                    my_node.SetAttribute("cdz_controller_index", ((SysGenericObj)_m_cdz_controller).index.ToString());
+                    ((XmlElement)my_node).SetAttribute("cdz_controller_index", ((SysGenericObj)_m_cdz_controller).index.ToString());
                 }
             }
         }
@@ -216,7 +216,7 @@ namespace UIComponents
 
         // ************************** cdz device ***************************
 
-        [GlobalizedPropertyGrid.PropertyOrderAttribute(87)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrderAttribute(87)]
         [TypeConverter(typeof(UICdzDeviceConverter))]
         [Browsable(true)]
         public SysCDZDevice cdzDevice
@@ -236,7 +236,7 @@ namespace UIComponents
                     _cdz_index = _m_cdz.index;
                 }
 
-                my_node.SetAttribute("cdz_index", _cdz_index.ToString());
+                ((XmlElement)my_node).SetAttribute("cdz_index", _cdz_index.ToString());
             }
         }
         #endregion

@@ -64,19 +64,19 @@ namespace UIComponents {
             //verifico se deve essere visualizzato il byte_value
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["byte_value"];
             BrowsableAttribute attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldToChange = attribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             fieldToChange.SetValue(attribute, _parent.fan_data_type == UIComfortFanDataType.UInt_1byte);
 
             //verifico se deve essere visualizzato il fan_command_group
             descriptor = TypeDescriptor.GetProperties(this)["fan_command_group"];
             attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            fieldToChange = attribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             fieldToChange.SetValue(attribute, _parent.fan_data_type == UIComfortFanDataType.bit);
 
             //verifico se deve essere visualizzato il fan_fb_group
             descriptor = TypeDescriptor.GetProperties(this)["fan_fb_group"];
             attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            fieldToChange = attribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             fieldToChange.SetValue(attribute, _parent.fan_data_type == UIComfortFanDataType.bit);
         }
 

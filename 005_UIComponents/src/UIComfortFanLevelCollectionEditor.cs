@@ -57,7 +57,7 @@ namespace UIComponents
             editor.populateTree();
 
             //set the custom editor titbar
-            editor.Text = UIGenericFeedbackState.Editor_title;
+            editor.Text = Resources.UIComfortFanLevel.Editor_title;
 
             DialogResult result = editor.ShowDialog();
 
@@ -104,7 +104,7 @@ namespace UIComponents
             {
                 return i.name;
             }
-            return UIGenericFeedbackState.Default_name;
+            return Resources.UIComfortFanLevel.Default_name;
         }
     }
 }

@@ -133,45 +133,45 @@ namespace UIComponents
 
             descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, true);
 
             
 
             descriptor = TypeDescriptor.GetProperties(this)["file_for_released"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, _custom_image);
 
             descriptor = TypeDescriptor.GetProperties(this)["font_type"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, !_custom_image);
 
             descriptor = TypeDescriptor.GetProperties(this)["use_background"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, !_custom_image);
 
             
             descriptor = TypeDescriptor.GetProperties(this)["font_icon"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, (int)_font_type == (int)UIGenericButtonExtraTextType.Text && !_custom_image);
 
             descriptor = TypeDescriptor.GetProperties(this)["extra_label"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, _font_type == UIGenericButtonExtraTextType.Text && !_custom_image);            
 
             descriptor = TypeDescriptor.GetProperties(this)["font_size"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, _font_type == UIGenericButtonExtraTextType.Text && !_custom_image);            
 
             descriptor = TypeDescriptor.GetProperties(this)["text_color"];
             attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            value = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            value = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             value.SetValue(attrib, !_custom_image);
             
 
@@ -195,7 +195,7 @@ namespace UIComponents
             return getUsedResources();
         }
 
-        public bool generateCommunicationObj(
+        public override bool generateCommunicationObj(
             XmlNode oggetto,            
             ArrayList comm_objects,
             Hashtable ets_coll)

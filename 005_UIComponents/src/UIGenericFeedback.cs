@@ -228,7 +228,7 @@ namespace UIComponents {
             base.updatePropertyEditorWhenSelected();
             PropertyDescriptor prop = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attrib = (BrowsableAttribute)prop.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo field = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo field = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             field.SetValue(attrib, true);
             propEditorRefresh();
         }
@@ -264,7 +264,7 @@ namespace UIComponents {
         /// <param name="comm_objects">Collection of communication objects</param>
         /// <param name="ets_coll">Collection of ETS objects</param>
         /// <returns>True if the communication objects have been created</returns>
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll) {
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll) {
             XmlElement page_node = (XmlElement)oggetto;
             XmlDocument page_document = oggetto.OwnerDocument;
 

@@ -7,7 +7,7 @@ using System.Drawing;
 using commComponents;
 using commComponents.GlobalizedPropertyGrid;
 using commComponents.ModColorDialog;
-using commComponents.GenericCommandDesc;
+using static commComponents.GenericCommandDesc;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Globalization;
@@ -53,7 +53,7 @@ namespace UIComponents
       else node.SetAttribute("thresold", _thresold.ToString(CultureInfo.InvariantCulture));
       node.SetAttribute("bg_color", _bg_color.ToString());
       node.SetAttribute("text_color", _text_color.ToString());
-      if (_parent.gr_type == UIGenericFeedbackGrType.Icon)
+      if (_parent.gr_type == UIGenericFeedbackGrType.Graphic)
         node.SetAttribute("icon", _icon);
       else
       {
@@ -88,7 +88,7 @@ namespace UIComponents
       node.SetAttribute("bg_color", _bg_color.ToString());
       node.SetAttribute("bg_color", _bg_color.ToString());
       node.SetAttribute("text_color", _text_color.ToString());
-      if (_parent.gr_type == UIGenericFeedbackGrType.Icon)
+      if (_parent.gr_type == UIGenericFeedbackGrType.Graphic)
         node.SetAttribute("icon", _icon);
       else
       {
@@ -199,7 +199,7 @@ namespace UIComponents
         _text_color = new MyColor(node.Attributes["text_color"].Value);
       else
         _text_color = new MyColor("20,74,129");
-      if (_parent.gr_type == UIGenericFeedbackGrType.Icon)
+      if (_parent.gr_type == UIGenericFeedbackGrType.Graphic)
       {
         if (node.Attributes["icon"] != null)
           _icon = node.Attributes["icon"].Value;
@@ -257,14 +257,14 @@ namespace UIComponents
       {
         var desc = TypeDescriptor.GetProperties(this)["hold_command"];
         BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, true);
       }
       else
       {
         var desc = TypeDescriptor.GetProperties(this)["hold_command"];
         BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, false);
       }
       if (_parent == null) return;
@@ -272,44 +272,44 @@ namespace UIComponents
       {
         var desc = TypeDescriptor.GetProperties(this)["bg_color"];
         BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, true);
       }
       else
       {
         var desc = TypeDescriptor.GetProperties(this)["bg_color"];
         BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, false);
       }
-      if (_parent.gr_type == UIGenericFeedbackGrType.Icon)
+      if (_parent.gr_type == UIGenericFeedbackGrType.Graphic)
       {
         var desc = TypeDescriptor.GetProperties(this)["icon"];
         BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, true);
         desc = TypeDescriptor.GetProperties(this)["text"];
         attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, false);
         desc = TypeDescriptor.GetProperties(this)["font_size"];
         attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, false);
       }
       else
       {
         var desc = TypeDescriptor.GetProperties(this)["icon"];
         BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, false);
         desc = TypeDescriptor.GetProperties(this)["text"];
         attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, true);
         desc = TypeDescriptor.GetProperties(this)["font_size"];
         attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-        descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         descField.SetValue(attrib, true);
       }
       switch (_parent.data_type)
@@ -320,40 +320,40 @@ namespace UIComponents
           {
             var desc = TypeDescriptor.GetProperties(this)["thresold"];
             BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-            System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             descField.SetValue(attrib, false);
             if (_parent.gr_type == UIGenericFeedbackGrType.Text)
             {
               desc = TypeDescriptor.GetProperties(this)["text_thresold"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, !send_string);
               desc = TypeDescriptor.GetProperties(this)["text"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, !send_string);
               desc = TypeDescriptor.GetProperties(this)["criteria"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, !send_string);
               desc = TypeDescriptor.GetProperties(this)["send_string"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, true);
             }
             else
             {
               desc = TypeDescriptor.GetProperties(this)["text_thresold"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, true);
               desc = TypeDescriptor.GetProperties(this)["send_string"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, false);
               desc = TypeDescriptor.GetProperties(this)["criteria"];
               attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-              descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+              descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
               descField.SetValue(attrib, true);
             }
           }
@@ -362,19 +362,19 @@ namespace UIComponents
           {
             var desc = TypeDescriptor.GetProperties(this)["text_thresold"];
             BrowsableAttribute attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-            System.Reflection.FieldInfo descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            System.Reflection.FieldInfo descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             descField.SetValue(attrib, false);
             desc = TypeDescriptor.GetProperties(this)["thresold"];
             attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-            descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             descField.SetValue(attrib, true);
             desc = TypeDescriptor.GetProperties(this)["criteria"];
             attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-            descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             descField.SetValue(attrib, false);
             desc = TypeDescriptor.GetProperties(this)["send_string"];
             attrib = (BrowsableAttribute)desc.Attributes[typeof(BrowsableAttribute)];
-            descField = attrib.GetType().GetField("browsable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            descField = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             descField.SetValue(attrib, false);
           }
           break;

@@ -23,9 +23,9 @@ namespace UIComponents
         private int _file_for_off_res;
         private int _file_for_on_res;
         private bool _has_time_schedule;
-        private UIComponents.sysComponents.SysChronoSwitch _chrono_switch;
+        private sysComponents.SysChronoSwitch _chrono_switch;
         private int _chrono_switch_index;
-        private UIComponents.sysComponents.SysCalendarSwitch _calendar_switch;
+        private sysComponents.SysCalendarSwitch _calendar_switch;
         private int _calendar_switch_index;
         private UIChronoType _chrono_type;
         private bool _use_buttons;
@@ -130,8 +130,8 @@ namespace UIComponents
             }
 
             //now load chrono and calendar switches
-            List<object> chronos = searchObjByType(typeof(UIComponents.sysComponents.SysChronoSwitch), true);
-            foreach (UIComponents.sysComponents.SysChronoSwitch chrono in chronos)
+            List<object> chronos = searchObjByType(typeof(sysComponents.SysChronoSwitch), true);
+            foreach (sysComponents.SysChronoSwitch chrono in chronos)
             {
                 if (chrono.index == _chrono_switch_index)
                 {
@@ -140,8 +140,8 @@ namespace UIComponents
                 }
             }
 
-            List<object> calendars = searchObjByType(typeof(UIComponents.sysComponents.SysCalendarSwitch), true);
-            foreach (UIComponents.sysComponents.SysCalendarSwitch calendar in calendars)
+            List<object> calendars = searchObjByType(typeof(sysComponents.SysCalendarSwitch), true);
+            foreach (sysComponents.SysCalendarSwitch calendar in calendars)
             {
                 if (calendar.index == _calendar_switch_index)
                 {
@@ -203,14 +203,14 @@ namespace UIComponents
 
             PropertyDescriptor mod = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            System.Reflection.FieldInfo isBrowsable = attr.GetType().GetField("browsable",
+            System.Reflection.FieldInfo isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             isBrowsable.SetValue(attr, true);
             _vis_state = UIGenericOnOffVisState.off;
             UpdatePropertyGridVisibleItems();
         }
 
-        public bool generateCommunicationObj(XmlNode oggetto, System.Collections.ArrayList comm_objects, System.Collections.Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, System.Collections.ArrayList comm_objects, System.Collections.Hashtable ets_coll)
         {
             XmlElement my_element = (XmlElement)oggetto;
             CommunicationObject obj = null;
@@ -254,7 +254,7 @@ namespace UIComponents
             //chrono switch
             if (_has_time_schedule)
             {
-                if (_chrono_type == UIChronoType.Chrono)
+                if (_chrono_type == UIChronoType.ChronoSwitch)
                 {
                     if (_chrono_switch != null)
                     {
@@ -285,7 +285,7 @@ namespace UIComponents
                         {
                             if (_calendar_switch._switch_comm_objects != null && (!_calendar_switch._switch_comm_objects.Contains(obj2._index)))
                             {
-                                _calendar_switch._switch_comm_objects.Add(obj2._index, new UIComponents.sysComponents.SysCalendarObject(_name, obj2));
+                                _calendar_switch._switch_comm_objects.Add(obj2._index, new sysComponents.SysCalendarObject(_name, obj2));
                             }
                         }
 
@@ -300,7 +300,7 @@ namespace UIComponents
         {
             PropertyDescriptor mod = TypeDescriptor.GetProperties(this)["has_time_schedule"];
             BrowsableAttribute attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            System.Reflection.FieldInfo isBrowsable = attr.GetType().GetField("browsable",
+            System.Reflection.FieldInfo isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                 System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             isBrowsable.SetValue(attr, true);
             if (_has_time_schedule)
@@ -308,21 +308,21 @@ namespace UIComponents
 
                 mod = TypeDescriptor.GetProperties(this)["chrono_type"];
                 attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attr.GetType().GetField("browsable",
+                isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 isBrowsable.SetValue(attr, true);
 
-                if (_chrono_type == UIComponents.UIChronoType.Chrono)
+                if (_chrono_type == UIComponents.UIChronoType.ChronoSwitch)
                 {
                     mod = TypeDescriptor.GetProperties(this)["chrono_switch"];
                     attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                    isBrowsable = attr.GetType().GetField("browsable",
+                    isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                         System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     isBrowsable.SetValue(attr, true);
 
                     mod = TypeDescriptor.GetProperties(this)["calendar_switch"];
                     attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                    isBrowsable = attr.GetType().GetField("browsable",
+                    isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                         System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     isBrowsable.SetValue(attr, false);
                 }
@@ -330,13 +330,13 @@ namespace UIComponents
                 {
                     mod = TypeDescriptor.GetProperties(this)["chrono_switch"];
                     attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                    isBrowsable = attr.GetType().GetField("browsable",
+                    isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                         System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     isBrowsable.SetValue(attr, false);
 
                     mod = TypeDescriptor.GetProperties(this)["calendar_switch"];
                     attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                    isBrowsable = attr.GetType().GetField("browsable",
+                    isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                         System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                     isBrowsable.SetValue(attr, true);
                 }
@@ -345,52 +345,52 @@ namespace UIComponents
             {
                 mod = TypeDescriptor.GetProperties(this)["chrono_type"];
                 attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attr.GetType().GetField("browsable",
+                isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 isBrowsable.SetValue(attr, false);
 
 
                 mod = TypeDescriptor.GetProperties(this)["chrono_switch"];
                 attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attr.GetType().GetField("browsable",
+                isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 isBrowsable.SetValue(attr, false);
 
 
                 mod = TypeDescriptor.GetProperties(this)["calendar_switch"];
                 attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attr.GetType().GetField("browsable",
+                isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 isBrowsable.SetValue(attr, false);
             }
 
             mod = TypeDescriptor.GetProperties(this)["file_for_on"];
             attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            isBrowsable = attr.GetType().GetField("browsable",
+            isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             isBrowsable.SetValue(attr, _custom_image);
 
             mod = TypeDescriptor.GetProperties(this)["file_for_off"];
             attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            isBrowsable = attr.GetType().GetField("browsable",
+            isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             isBrowsable.SetValue(attr, _custom_image);
 
             mod = TypeDescriptor.GetProperties(this)["icon_off"];
             attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            isBrowsable = attr.GetType().GetField("browsable",
+            isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             isBrowsable.SetValue(attr, !_custom_image);
 
             mod = TypeDescriptor.GetProperties(this)["icon_on"];
             attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            isBrowsable = attr.GetType().GetField("browsable",
+            isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             isBrowsable.SetValue(attr, !_custom_image);
 
             mod = TypeDescriptor.GetProperties(this)["use_background"];
             attr = (BrowsableAttribute)mod.Attributes[typeof(BrowsableAttribute)];
-            isBrowsable = attr.GetType().GetField("browsable",
+            isBrowsable = attr.GetType().GetField(commComponents.Utilities.BrowsableField,
               System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             isBrowsable.SetValue(attr, !_custom_image);
             TypeDescriptor.GetProperties(this);
@@ -414,7 +414,7 @@ namespace UIComponents
         }
         //---------------- properties ---------------
         [TypeConverter(typeof(MyEnumExpandableConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(10)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(10)]
         [Browsable(true)]
         public UIGenericOnOffAccType acc_type
         {
@@ -433,7 +433,7 @@ namespace UIComponents
         }
 
         [TypeConverter(typeof(MyBoolConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(11)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(11)]
         [Browsable(true)]
         public Boolean custom_image
         {
@@ -479,7 +479,7 @@ namespace UIComponents
             }
         }
 
-        [GlobalizedPropertyGrid.PropertyOrder(12)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(12)]
         [Browsable(true)]
         [Editor(typeof(commComponents.MyImageFileEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string file_for_off
@@ -502,7 +502,7 @@ namespace UIComponents
             }
         }
 
-        [GlobalizedPropertyGrid.PropertyOrder(13)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(13)]
         [Browsable(true)]
         [Editor(typeof(commComponents.MyImageFileEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string file_for_on
@@ -525,7 +525,7 @@ namespace UIComponents
             }
         }
         [TypeConverter(typeof(MyBoolConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(15)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(15)]
         [Browsable(true)]
         public Boolean use_background
         {
@@ -541,7 +541,7 @@ namespace UIComponents
             }
         }
 
-        [GlobalizedPropertyGrid.PropertyOrder(20)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(20)]
         [Browsable(true)]
         [TypeConverter(typeof(FontTypeConverter))]
         [Editor(typeof(commComponents.FontSelEditor),typeof(System.Drawing.Design.UITypeEditor))]
@@ -558,7 +558,7 @@ namespace UIComponents
                 proxy_call("TO_UI_setObjAttribute", new object[] { "icon_for_off", _icon_off });
             }
         }
-        [GlobalizedPropertyGrid.PropertyOrder(21)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(21)]
         [Browsable(true)]
         [TypeConverter(typeof(FontTypeConverter))]
         [Editor(typeof(commComponents.FontSelEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -577,9 +577,9 @@ namespace UIComponents
         }
 
         [TypeConverter(typeof(MyEnumExpandableConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(30)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(30)]
         [Browsable(true)]
-        [GlobalizedPropertyGrid.IgnoreSetUndoAttribute]
+        [commComponents.GlobalizedPropertyGrid.IgnoreSetUndoAttribute]
         public UIGenericOnOffVisState vis_state
         {
             get { return _vis_state; }
@@ -593,7 +593,7 @@ namespace UIComponents
         }
 
         [TypeConverter(typeof(MyBoolConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(35)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(35)]
         [Browsable(true)]
         public Boolean has_time_schedule
         {
@@ -610,7 +610,7 @@ namespace UIComponents
         }
 
         [TypeConverter(typeof(MyEnumExpandableConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(36)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(36)]
         [Browsable(true)]
         public UIComponents.UIChronoType chrono_type
         {
@@ -626,10 +626,10 @@ namespace UIComponents
             }
         }
 
-        [GlobalizedPropertyGrid.PropertyOrder(37)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(37)]
         [TypeConverter(typeof(UIChronoSwitchConverter))]
         [Browsable(true)]
-        public UIComponents.sysComponents.SysChronoSwitch chrono_switch
+        public sysComponents.SysChronoSwitch chrono_switch
         {
             get
             {
@@ -650,10 +650,10 @@ namespace UIComponents
         }
 
 
-        [GlobalizedPropertyGrid.PropertyOrder(38)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(38)]
         [TypeConverter(typeof(UICalendarSwitchConverter))]
         [Browsable(true)]
-        public UIComponents.sysComponents.SysCalendarSwitch calendar_switch
+        public sysComponents.SysCalendarSwitch calendar_switch
         {
             get
             {
@@ -667,7 +667,7 @@ namespace UIComponents
         }
 
         [TypeConverter(typeof(MyBoolConverter))]
-        [GlobalizedPropertyGrid.PropertyOrder(40)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(40)]
         [Browsable(true)]
         public bool use_buttons
         {
@@ -684,7 +684,7 @@ namespace UIComponents
 
         [TypeConverter(typeof(KnxGroupAddressConverter))]
         [Editor(typeof(commComponents.KnxWriteGroupEditor), typeof(System.Drawing.Design.UITypeEditor))]
-        [GlobalizedPropertyGrid.PropertyOrder(50)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(50)]
         [Browsable(true)]
         public KnxWriteGroup on_off_group
         {
@@ -707,7 +707,7 @@ namespace UIComponents
         }
         [TypeConverter(typeof(KnxGroupAddressConverter))]
         [Editor(typeof(commComponents.KnxReadGroupEditor), typeof(System.Drawing.Design.UITypeEditor))]
-        [GlobalizedPropertyGrid.PropertyOrder(51)]
+        [commComponents.GlobalizedPropertyGrid.PropertyOrder(51)]
         [Browsable(true)]
         public KnxReadGroup on_off_fb_group
         {

@@ -12,7 +12,6 @@ using commComponents;
 using commComponents.CustomAttributes;
 using commComponents.GlobalizedPropertyGrid;
 using sysComponents;
-using sysComponents.groupMan;
 
 namespace UIComponents
 {
@@ -186,7 +185,7 @@ namespace UIComponents
 
             PropertyDescriptor propertyDescriptor_scala = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attribute0 = (BrowsableAttribute)propertyDescriptor_scala.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldToChange = attribute0.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            FieldInfo fieldToChange = attribute0.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             fieldToChange.SetValue(attribute0, true);
 
             _vis_state = UILampadaVisualState.st_off;
@@ -224,7 +223,7 @@ namespace UIComponents
             return false;
         }
 
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             //converto il nodo XML in elemento XML
             XmlElement elem = (XmlElement)oggetto;
@@ -309,7 +308,7 @@ namespace UIComponents
             {
                 #region aggiunta dell'oggetto di comunicazione al gruppo degli oggetti di comunicazione di interesse dell'orario
 
-                if (_chrono_type == UIChronoType.Orario)
+                if (_chrono_type == UIChronoType.ChronoSwitch)
                 {
                     if (_chrono_switch != null)
                     {
@@ -361,38 +360,38 @@ namespace UIComponents
             //campi dello scheduling
             propertyDescriptor = TypeDescriptor.GetProperties(this)["has_time_schedule"];
             attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-            fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+            fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
             fieldToChange.SetValue(attribute, true);
 
             if (_has_time_schedule)
             {
                 propertyDescriptor = TypeDescriptor.GetProperties(this)["chrono_type"];
                 attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 fieldToChange.SetValue(attribute, true);
 
-                if (_chrono_type == UIChronoType.Orario)
+                if (_chrono_type == UIChronoType.ChronoSwitch)
                 {
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["chrono_switch"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["calendar_switch"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
                 }
                 else
                 {
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["chrono_switch"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["calendar_switch"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
                 }
             }
@@ -400,17 +399,17 @@ namespace UIComponents
             {
                 propertyDescriptor = TypeDescriptor.GetProperties(this)["chrono_type"];
                 attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 fieldToChange.SetValue(attribute, false);
 
                 propertyDescriptor = TypeDescriptor.GetProperties(this)["chrono_switch"];
                 attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 fieldToChange.SetValue(attribute, false);
 
                 propertyDescriptor = TypeDescriptor.GetProperties(this)["calendar_switch"];
                 attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 fieldToChange.SetValue(attribute, false);
             }
 
@@ -433,36 +432,36 @@ namespace UIComponents
                 case UILampadaAccType.sendSpecificValueP_R:
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_P"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_R"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_set_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["use_buttons"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
                     use_buttons = false;
 
@@ -472,36 +471,36 @@ namespace UIComponents
                     //permetto all'utente solo di agire su gruppi ON/OFF
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_P"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_R"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_set_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["use_buttons"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     break;
@@ -509,36 +508,36 @@ namespace UIComponents
                     //visibilità proprietà
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_P"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_R"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_set_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["use_buttons"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
                     break;
 
@@ -549,36 +548,36 @@ namespace UIComponents
                     //visibilità proprietà
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_P"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_on_R"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["on_off_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_set_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["value_fb_group"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, false);
 
                     propertyDescriptor = TypeDescriptor.GetProperties(this)["use_buttons"];
                     attribute = (BrowsableAttribute)propertyDescriptor.Attributes[typeof(BrowsableAttribute)];
-                    fieldToChange = attribute.GetType().GetField("browsable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                     fieldToChange.SetValue(attribute, true);
 
                     break;

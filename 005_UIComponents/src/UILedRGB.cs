@@ -40,6 +40,8 @@ namespace UIComponents
         {
             base.init(XmlCfg, page, funct);
             _vis_state = UILampadaVisualState.st_off;
+            if (XmlCfg.Attributes["use_background"] != null)
+                bool.TryParse(XmlCfg.Attributes["use_background"].Value, out _use_background);
 
             //trovo l'elemento RGB
             //trovo l'oggetto che me lo restituisce
@@ -74,7 +76,7 @@ namespace UIComponents
             base.updatePropertyEditorWhenSelected();
             PropertyDescriptor pDes2 = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attr2 = (BrowsableAttribute)pDes2.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fld2 = attr2.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo fld2 = attr2.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             fld2.SetValue(attr2, true);
             _vis_state = UILampadaVisualState.st_off;
             UpdatePropertyGridVisibleItems();
@@ -94,7 +96,7 @@ namespace UIComponents
         /// old index stays behind. Nothing is written when no lamp is bound, and the result is
         /// always true.
         /// </summary>
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement elem = (XmlElement)oggetto;
             XmlDocument xmlDoc = oggetto.OwnerDocument;

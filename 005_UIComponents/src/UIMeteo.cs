@@ -38,9 +38,9 @@ namespace UIComponents
             return false;
         }
 
-        public void generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
-
+            return true;
         } 
         
         [Browsable(true)]

@@ -138,7 +138,7 @@ namespace UIComponents
             base.updatePropertyEditorWhenSelected();
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo fieldToChange = attribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fieldToChange = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             fieldToChange.SetValue(attribute, true);  
 
             UpdatePropertyGridVisibleItems();
@@ -154,7 +154,7 @@ namespace UIComponents
             return this.getUsedResources();
         }
 
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement ogget = (XmlElement)oggetto;
             XmlDocument doc = oggetto.OwnerDocument;
@@ -270,7 +270,7 @@ namespace UIComponents
             //for chrono switchiung
             PropertyDescriptor switchDescriptor = TypeDescriptor.GetProperties(this)["chrono_obj"];
             BrowsableAttribute switchAttribute = (BrowsableAttribute)switchDescriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo switchFieldToChange = switchAttribute.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo switchFieldToChange = switchAttribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             switchFieldToChange.SetValue(switchAttribute, this._has_time_schedule);
 
             this.propEditorRefresh();

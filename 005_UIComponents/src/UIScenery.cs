@@ -93,7 +93,7 @@ namespace UIComponents {
 
 			PropertyDescriptor pd = TypeDescriptor.GetProperties(this)["Scala"];
 			BrowsableAttribute attribute = (BrowsableAttribute)pd.Attributes[typeof(BrowsableAttribute)];
-			FieldInfo fi = attribute.GetType().GetField("browsable",
+			FieldInfo fi = attribute.GetType().GetField(commComponents.Utilities.BrowsableField,
 					BindingFlags.NonPublic | BindingFlags.Instance);
 			fi.SetValue(attribute, true);
 
@@ -102,7 +102,7 @@ namespace UIComponents {
 
 		#region generateCommunicationObj
 
-		public bool	generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll) {
+		public override bool	generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll) {
 			XmlElement my_elem = (XmlElement)oggetto;
 			XmlDocument doc = oggetto.OwnerDocument;
 

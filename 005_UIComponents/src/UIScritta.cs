@@ -61,7 +61,7 @@ namespace UIComponents
             // Una scritta non ha scala.
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute browsable = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo browsableField = browsable.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo browsableField = browsable.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             browsableField.SetValue(browsable, false);
             UpdatePropertyGridVisibleItems();
             propEditorRefresh.Invoke();
@@ -71,11 +71,11 @@ namespace UIComponents
             // "max_width" and "text_alignment" are visible only when "multiline" is true
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["max_width"];
             BrowsableAttribute browsable = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo browsableField = browsable.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo browsableField = browsable.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             browsableField.SetValue(browsable, _multiline);
             descriptor = TypeDescriptor.GetProperties(this)["text_alignment"];
             browsable = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            browsableField = browsable.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            browsableField = browsable.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             browsableField.SetValue(browsable, _multiline);
         }
         #endregion

@@ -53,7 +53,7 @@ namespace UIComponents
             return false;
         }
 
-        public bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement element = (XmlElement)oggetto;
             if (_sys_obj != null)
@@ -69,7 +69,7 @@ namespace UIComponents
         {
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo field = attribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+            FieldInfo field = attribute.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             field.SetValue(attribute, false);
         }
         

@@ -178,7 +178,7 @@ namespace UIComponents
         /// <param name="comm_objects">An arraylist with all the communication object associated with the device</param>
         /// <param name="ets_coll">An hashtable containing all the ETS groups</param>
         /// <returns>true if it's successful, false otherwise</returns>
-        public Boolean generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        public override Boolean generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
         {
             XmlElement el = (XmlElement)oggetto;
             XmlDocument doc = oggetto.OwnerDocument;
@@ -263,7 +263,7 @@ namespace UIComponents
             // Hide the Scala parameter
             PropertyDescriptor descriptor = TypeDescriptor.GetProperties(this)["Scala"];
             BrowsableAttribute attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-            FieldInfo isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
             //set it to not browsable
             isBrowsable.SetValue(attrib, false);
 
@@ -272,17 +272,17 @@ namespace UIComponents
                 // Show the text parameters
                 descriptor = TypeDescriptor.GetProperties(this)["left_text"];
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 isBrowsable.SetValue(attrib, true);
 
                 descriptor = TypeDescriptor.GetProperties(this)["mid_text"];
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 isBrowsable.SetValue(attrib, true);
 
                 descriptor = TypeDescriptor.GetProperties(this)["right_text"];
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 isBrowsable.SetValue(attrib, true);
             }
             else
@@ -290,18 +290,18 @@ namespace UIComponents
                 // Hide the text parameters
                 descriptor = TypeDescriptor.GetProperties(this)["left_text"];
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 //set it to not browsable
                 isBrowsable.SetValue(attrib, false);
                 
                 descriptor = TypeDescriptor.GetProperties(this)["mid_text"];
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 isBrowsable.SetValue(attrib, false);
 
                 descriptor = TypeDescriptor.GetProperties(this)["right_text"];
                 attrib = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-                isBrowsable = attrib.GetType().GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance);
+                isBrowsable = attrib.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic | BindingFlags.Instance);
                 isBrowsable.SetValue(attrib, false);
             }
 

@@ -86,10 +86,9 @@ namespace UIComponents
             my_node = XmlCfg;
             _name = XmlCfg.Attributes["label"].Value;
             _label_already_set = true;
-            // Dots become commas before parsing. Under a culture whose decimal separator is the
-            // comma, "12.7" parses as 12.7 and the int cast truncates it to 12.
-            Point pos = new Point((int)double.Parse(XmlCfg.Attributes["posX"].Value.Replace('.', ',')),
-                            (int)double.Parse(XmlCfg.Attributes["posY"].Value.Replace('.', ',')));
+            // Either decimal mark is read the same under any culture: "12.7" and "12,7" give 12.
+            Point pos = new Point((int)double.Parse(XmlCfg.Attributes["posX"].Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture),
+                            (int)double.Parse(XmlCfg.Attributes["posY"].Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
             _position = pos;
             _scale = int.Parse(XmlCfg.Attributes["scale"].Value);
             if (XmlCfg.Attributes["rotation"] != null)
@@ -99,8 +98,8 @@ namespace UIComponents
 
             if (XmlCfg.Attributes["posX_p"] != null && XmlCfg.Attributes["posY_p"] != null)
             {
-                pos = new Point((int)double.Parse(XmlCfg.Attributes["posX_p"].Value.Replace('.', ',')),
-                            (int)double.Parse(XmlCfg.Attributes["posY_p"].Value.Replace('.', ',')));
+                pos = new Point((int)double.Parse(XmlCfg.Attributes["posX_p"].Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture),
+                            (int)double.Parse(XmlCfg.Attributes["posY_p"].Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                 _position_p = pos;
             }
 
@@ -282,13 +281,13 @@ namespace UIComponents
             {
                 PropertyDescriptor pDes = TypeDescriptor.GetProperties(this)["pin_code"];
                 BrowsableAttribute attr = (BrowsableAttribute)pDes.Attributes[typeof(BrowsableAttribute)];
-                FieldInfo fld = attr.GetType().GetField("browsable", BindingFlags.NonPublic |
+                FieldInfo fld = attr.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic |
                     BindingFlags.Instance | BindingFlags.IgnoreCase);
                 fld.SetValue(attr, _pin_protected);
 
                 pDes = TypeDescriptor.GetProperties(this)["pin_protected"];
                 attr = (BrowsableAttribute)pDes.Attributes[typeof(BrowsableAttribute)];
-                fld = attr.GetType().GetField("browsable", BindingFlags.NonPublic |
+                fld = attr.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic |
                     BindingFlags.Instance | BindingFlags.IgnoreCase);
                 fld.SetValue(attr, true);
             }
@@ -296,13 +295,13 @@ namespace UIComponents
             {
                 PropertyDescriptor pDes = TypeDescriptor.GetProperties(this)["pin_code"];
                 BrowsableAttribute attr = (BrowsableAttribute)pDes.Attributes[typeof(BrowsableAttribute)];
-                FieldInfo fld = attr.GetType().GetField("browsable", BindingFlags.NonPublic |
+                FieldInfo fld = attr.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic |
                     BindingFlags.Instance | BindingFlags.IgnoreCase);
                 fld.SetValue(attr, false);
 
                 pDes = TypeDescriptor.GetProperties(this)["pin_protected"];
                 attr = (BrowsableAttribute)pDes.Attributes[typeof(BrowsableAttribute)];
-                fld = attr.GetType().GetField("browsable", BindingFlags.NonPublic |
+                fld = attr.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.NonPublic |
                     BindingFlags.Instance | BindingFlags.IgnoreCase);
                 fld.SetValue(attr, false);
               
@@ -313,6 +312,15 @@ namespace UIComponents
         public string getDescriptionXml()
         {
             return XmlToString((XmlElement)my_node);
+        }
+
+        /// <summary>
+        /// Export hook: writes the object's *_comm_obj attributes onto the given node. Objects
+        /// without groups have nothing to write.
+        /// </summary>
+        public virtual bool generateCommunicationObj(XmlNode oggetto, ArrayList comm_objects, Hashtable ets_coll)
+        {
+            return true;
         }
 
         public virtual ArrayList getUsedResources()

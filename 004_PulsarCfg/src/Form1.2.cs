@@ -19,7 +19,6 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using SolleRo;
 using UIComponents;
 using UndoMethods;
 
@@ -161,6 +160,8 @@ namespace PulsarCfg
             this.m_refresh_delegate = new d_Refresh(this.PropertyGridRefresh);
             this.m_searchObjByType_delegate = new d_searchObjByType(this.getObjectsInProjectsOfType);
             this.m_validateNewFile_delegate = new d_validateNewFile(flashCfgFile.validateNewFile);
+            this.m_searchCommandDescs_delegate = new d_searchCommandDescs(this.searchCommandDescs);
+            this.m_searchStatusDescs_delegate = new d_searchStatusDescs(this.searchStatusDescs);
             
             selected_function = new Function_class();
             selected_page = new Pagina_class();
@@ -540,7 +541,7 @@ namespace PulsarCfg
                                 {
                                     group_dummy = this.sysNode.Nodes.Find(my_Sys_data[2].ToString(), false)[0];
                                 }
-                                new_obj = (SysGenericObj)this.GetNewObject((Type)my_Sys_data[0]);
+                                new_obj = (SysGenericObj)GetNewObject((Type)my_Sys_data[0]);
                                 string labelRes = ((XmlElement)subXmlNode).GetAttribute("label");
                                 if (labelRes != null)
                                 {
@@ -642,7 +643,7 @@ namespace PulsarCfg
                         if (this.availableUITypes.ContainsKey(subXmlNode.Name))
                         {
                             object[] my_ui_data = (object[])this.availableUITypes[subXmlNode.Name];
-                            new_obj = (UIflashObj)this.GetNewObject((Type)my_ui_data[0]);
+                            new_obj = (UIflashObj)GetNewObject((Type)my_ui_data[0]);
                             subTreeNode.Text = my_ui_data[1] + " - " + subXmlNode.Attributes["label"].Value;
                             subTreeNode.ImageIndex = this.treeViewIcons.Images.IndexOfKey(((Type)my_ui_data[0]).FullName);
                             subTreeNode.SelectedImageIndex = subTreeNode.ImageIndex;

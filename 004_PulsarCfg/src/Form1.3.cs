@@ -23,18 +23,13 @@ using UIComponents;
 using sysComponents;
 using PulsarCfg.Properties;
 using PulsarWeb;
-using FSTester;
-using comm;
 using commComponents;
 using commComponents.CustomAttributes;
-using PulsarUndoMethods;
 
 using Flash.External;
-using Flash.External.Remoting;
 using System.Linq;
 
 using Ionic.Zip;
-using PulsarUndoMethods.Properties;
 using AxShockwaveFlashObjects;
 
 namespace PulsarCfg {

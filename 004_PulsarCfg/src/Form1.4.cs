@@ -541,7 +541,7 @@ namespace PulsarCfg
 					                                                         selected_page.m_index.ToString()});
 						
 						TreeNode tn = treeView1.SelectedNode.Parent;
-						treeView1.Nodes.Remove(treeView1.SelectedNode);
+						treeView1.SelectedNode.Remove();
 						treeView1.SelectedNode = tn;
 						
 						propertyGrid1.SelectedObject = treeView1.SelectedNode.Tag;
@@ -604,7 +604,7 @@ namespace PulsarCfg
 							treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
 							foreach(TreeNode obj_tn_del in tn_to_del) {
 								parent_tn = obj_tn_del.Parent;
-								treeView1.Nodes.Remove(obj_tn_del);
+								obj_tn_del.Remove();
 							}
 						}
 						catch {
@@ -658,7 +658,7 @@ namespace PulsarCfg
 						obj.ParentNode.RemoveChild(obj);
 						
 						TreeNode tn = treeViewSystem.SelectedNode.Parent;
-						treeViewSystem.Nodes.Remove(treeViewSystem.SelectedNode);
+						treeViewSystem.SelectedNode.Remove();
 						// A group below level 1 left with one child is dissolved. That child moves
 						// up to the grandparent and the group node is removed.
 						if(tn.Level > 1) {
@@ -683,7 +683,7 @@ namespace PulsarCfg
 						if(tn.Nodes.Count==0) {
 							if(tn.Level > 0) {
 								treeViewSystem.SelectedNode = tn.Parent;
-								treeViewSystem.Nodes.Remove(tn);
+								tn.Remove();
 							}
 						}
 						else {

@@ -17,11 +17,9 @@ using System.IO.Compression;
 using System.Reflection;
 using System.Resources;
 using Flash.External;
-using PulsarFlash;
 using commComponents;
 using commComponents.GlobalizedPropertyGrid;
 using commComponents.CustomAttributes;
-using commComponents.CfgLicense;
 using UIComponents;
 using sysComponents;
 using Ionic.Zip;
@@ -240,7 +238,7 @@ namespace PulsarCfg
                     // Page indexes are counted within the owning function's XML node, while widget
                     // indexes are counted per element name across the whole configuration.
                     int index = flashCfgFile.getNextAvailableIndexForPage(a.my_node);
-                    if (paginaObj.initWithFunction(a.my_node, index))
+                    if (paginaObj.initWithFunction((XmlElement)a.my_node, index))
                     {
                         a.my_node.AppendChild(paginaObj.my_node);
                         
@@ -308,7 +306,7 @@ namespace PulsarCfg
                 setDelegatesToUIComp(obj);
 
                 int index = flashCfgFile.getNextAvailableIndexForObject(obj.getHtmlName());
-                if (obj.initWithPage(p.my_node, index))
+                if (obj.initWithPage((XmlElement)p.my_node, index))
                 {
                     p.my_node.AppendChild(obj.my_node);
                     int index_img = treeViewIcons.Images.IndexOfKey(t.FullName);
@@ -628,7 +626,7 @@ namespace PulsarCfg
                     // initWithPageCopy builds a new XML node from the copied widget's XML, using
                     // the new page and a fresh index. Unlike the add menu, no UIMeteo or
                     // UIWeatherForecast check is made here.
-                    if (obj.initWithPageCopy(p.my_node, index, ((UIflashObj)obj_to_copy).my_node))
+                    if (obj.initWithPageCopy((XmlElement)p.my_node, index, (XmlElement)((UIflashObj)obj_to_copy).my_node))
                     {
                         p.my_node.AppendChild(obj.my_node);
                         int index_img = treeViewIcons.Images.IndexOfKey(t.FullName);
@@ -659,7 +657,7 @@ namespace PulsarCfg
                                 setDelegatesToUIComp(obj);
 
                                 index = flashCfgFile.getNextAvailableIndexForObject(obj.getHtmlName());
-                                if (obj.initWithPageCopy(p.my_node, index, ((UIflashObj)obj_to_copy_bisI).my_node))
+                                if (obj.initWithPageCopy((XmlElement)p.my_node, index, (XmlElement)((UIflashObj)obj_to_copy_bisI).my_node))
                                 {
                                     p.my_node.AppendChild(obj.my_node);
                                     int index_img_bis = treeViewIcons.Images.IndexOfKey(t.FullName);
@@ -705,7 +703,7 @@ namespace PulsarCfg
                         int index = flashCfgFile.getNextAvailableIndexForPage(a.my_node);
                         // initWithFunctionCopy copies the page XML, including its widgets, under
                         // the target function with a fresh page index.
-                        if (paginaObj.initWithFunctionCopy(a.my_node, index, ((Pagina_class)obj_to_copy).my_node))
+                        if (paginaObj.initWithFunctionCopy((XmlElement)a.my_node, index, (XmlElement)((Pagina_class)obj_to_copy).my_node))
                         {
                             a.my_node.AppendChild(paginaObj.my_node);
 
@@ -760,7 +758,7 @@ namespace PulsarCfg
                         setDelegatesToUIComp(obj);
 
                         int index = flashCfgFile.getNextAvailableIndexForObject(obj.getHtmlName());
-                        if (obj.initWithPage(p.my_node, index))
+                        if (obj.initWithPage((XmlElement)p.my_node, index))
                         {
                             p.my_node.AppendChild(obj.my_node);
                             int index_img = treeViewIcons.Images.IndexOfKey(t.FullName);

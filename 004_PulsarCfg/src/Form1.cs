@@ -17,7 +17,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using UIComponents;
 using System.Xml;
-using ExternalInterfaceProxy;
 using System.Threading;
 using System.Security.AccessControl;
 using System.Security.Principal;

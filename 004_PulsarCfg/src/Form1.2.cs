@@ -223,7 +223,7 @@ namespace PulsarCfg
     {
         try
         {
-                if (version_info.latestVersion != null && Assembly.GetEntryAssembly().GetName().Version < version_info.latestVersion)
+                if (version_info.latestVersion != null && Assembly.GetExecutingAssembly().GetName().Version < version_info.latestVersion)
                 {
                     if ((last_ver_checked != version_info.latestVersion.ToString()) || (!block_check_ver))
                     {

@@ -503,6 +503,7 @@ namespace PulsarCfg
 			splitContainer1.Panel1.AutoScroll = true;
 			if(wait!= null)
 				wait.Close();
+			projectLoaded(e.Error);
 			Cursor.Current = Cursors.Default;
 		}
 		

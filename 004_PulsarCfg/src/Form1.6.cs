@@ -209,10 +209,8 @@ namespace PulsarCfg
         void toolBar1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             ToolBarButton b = e.Button;
-            if (b == newBtn)
-                formNew.ShowDialog(this);
-            else if (b == openBtn)
-                menuItem6_Click(sender, e);
+            if (projectCommand(b))
+                return;
             else if (b == undoBtn || b == redoBtn)
             {
                 if (b == undoBtn)
@@ -224,8 +222,22 @@ namespace PulsarCfg
             else if (b == delObjBtn)
                 cancObj();
             else if (b == moveBtn)
-                // the toggle button is already pushed or released by the click
-                proxy.Call("set_move", new object[] { moveBtn.Pushed });
+            {
+                // the click has already toggled the button, and menuItem10_Click toggles it itself
+                moveBtn.Pushed = !moveBtn.Pushed;
+                menuItem10_Click(sender, e);
+            }
+            else if (b == arrBtn)
+            {
+                if (formArr == null || formArr.IsDisposed)
+                    formArr = new arrForm(this);
+                if (!formArr.Visible)
+                    formArr.Show(this);
+                formArr.Activate();
+            }
+            else if (b == searchBtn)
+                using (SearchForm search = new SearchForm(this))
+                    search.ShowDialog(this);
             else if (b == copyBtn)
                 copyUImenuItem_Click(sender, e);
             else if (b == pasteBtn)
@@ -243,14 +255,14 @@ namespace PulsarCfg
                     addMenu2.Show(toolBar1, e.Location);
                 else
                 {
-                    sysMenuAdd.DropDown = sysLevel0Add;
+                    attachSysAddMenu();
                     treeSysMenu.Show(toolBar1, e.Location);
                 }
             }
-            else if (hit(arrBtn, e.Location))
-                levelMenu1.Show(toolBar1, e.Location);
             else if (hit(exportBtn, e.Location))
                 exportMenu.Show(toolBar1, e.Location);
+            else if (hit(demoBtn, e.Location))
+                downloadMenu.Show(toolBar1, e.Location);
         }
 
         private static bool hit(ToolBarButton b, Point p)
@@ -274,9 +286,26 @@ namespace PulsarCfg
                 sysNodeMenu.Show(treeViewSystem, e.Location);
             else
             {
-                sysMenuAdd.DropDown = sysLevel0Add;
+                attachSysAddMenu();
                 treeSysMenu.Show(treeViewSystem, e.Location);
             }
+        }
+
+        /// <summary>
+        /// Hangs the device list under Add. Mono's drop-down raises only its own ItemClicked, not
+        /// the owner item's DropDownItemClicked, so there the list's click is joined to the handler.
+        /// </summary>
+        private void attachSysAddMenu()
+        {
+            if (sysMenuAdd.DropDown == sysLevel0Add)
+                return;
+            sysMenuAdd.DropDown = sysLevel0Add;
+            if (Type.GetType("Mono.Runtime") != null)
+                sysLevel0Add.ItemClicked += delegate(object s, ToolStripItemClickedEventArgs e)
+                {
+                    treeSysMenu.Close();   // before a refusal's message box stops the menu closing
+                    sysMenuAdd_DropDownItemClicked(s, e);
+                };
         }
 
         /// <summary>The grid follows the tree of the tab shown, except when the stage's selection switched it.</summary>
@@ -313,48 +342,22 @@ namespace PulsarCfg
         // Project commands: closing asks to save the project.
         void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            projectFormClosing(e);
         }
 
         // Web server (panel 0) and language (panel 3).
         void m_statusBar_PanelClick(object sender, StatusBarPanelClickEventArgs e)
         {
+            if ("language".Equals(e.StatusBarPanel.Tag))
+                showLanguageMenu(e.X, e.Y);
+            else if (e.StatusBarPanel == m_statusBar.Panels[0])
+                switchWebServer();
         }
 
         // Export.
         void exportProjectBtn_Click(object sender, EventArgs e)
         {
-        }
-
-        void btn_optimize_prj_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportPlantServer_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportServerFile_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportCloud_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportTouch_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportAndroid_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportForIOS_Click(object sender, EventArgs e)
-        {
-        }
-
-        void exportForAndroid_Click(object sender, EventArgs e)
-        {
+            exportProject();
         }
     }
 }

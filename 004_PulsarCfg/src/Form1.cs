@@ -520,7 +520,7 @@ namespace PulsarCfg
 
             // Reached for every other key, and for Tab when no item could be selected, such as
             // past the last property.
-            return base.IsInputKey(keyData);
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         /// <summary>

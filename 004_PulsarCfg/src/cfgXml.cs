@@ -5,11 +5,16 @@
  * change to the document after a new or load raises nodeAction.
  */
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using commComponents;
 using PulsarCfg.Properties;
+using sysComponents;
+using UIComponents;
 
 namespace PulsarCfg
 {
@@ -36,8 +41,8 @@ namespace PulsarCfg
         }
 
         /// <summary>
-        /// Writes a new project to Form1.fileCfgLoaded in Form1.currentDir: a system with no devices
-        /// nor users, and the functions with one page each.
+        /// Writes a new project to Form1.fileCfgLoaded in Form1.currentDir: a system with the
+        /// wizard's answers and no devices, and the functions with one page each.
         /// </summary>
         public void newCfg()
         {
@@ -45,7 +50,10 @@ namespace PulsarCfg
             d.AppendChild(d.CreateXmlDeclaration("1.0", "utf-8", null));
             XmlElement root = d.CreateElement("Configuration");
             d.AppendChild(root);
-            root.AppendChild(d.CreateElement("SysConfiguration")).AppendChild(d.CreateElement("Privileges"));
+            XmlElement sys = d.CreateElement("SysConfiguration");
+            root.AppendChild(sys).AppendChild(d.CreateElement("Privileges"));
+            if (owner != null && owner.NewProjectType != null)
+                owner.NewProjectType.WriteTo(sys);
             XmlElement ui = d.CreateElement("UIConfiguration");
             root.AppendChild(ui);
             root.AppendChild(d.CreateElement("Resources"));
@@ -164,6 +172,83 @@ namespace PulsarCfg
             res.SetAttribute("file", name);
             resources.AppendChild(res);
             return true;
+        }
+
+        /// <summary>The runtime configuration that every export writes.</summary>
+        public const string RuntimeFile = "runtime.xml";
+
+        /// <summary>
+        /// Writes the runtime configuration to file: a copy of the project on which the system
+        /// devices, then the widgets, create their communication objects (the *_comm_obj indexes on
+        /// their elements), the devices then write their switch tables, and the lists of the
+        /// communication objects and of the KNX groups are added. Returns the names of the objects
+        /// whose groups could not be linked; then nothing is written.
+        /// </summary>
+        public List<string> exportRuntime(List<SysGenericObj> devices, List<UIflashObj> widgets, string file)
+        {
+            XmlDocument copy = (XmlDocument)doc.CloneNode(true);
+            Dictionary<XmlNode, XmlNode> twin = new Dictionary<XmlNode, XmlNode>();
+            pair(doc.DocumentElement, copy.DocumentElement, twin);
+            ArrayList comm_objects = new ArrayList();
+            Hashtable ets_coll = new Hashtable();
+            List<string> failed = new List<string>();
+            foreach (SysGenericObj d in devices)
+                if (!d.generateCommunicationObj(twin[d.my_node], comm_objects, ets_coll))
+                    failed.Add(d._name);
+            foreach (UIflashObj w in widgets)
+                if (!w.generateCommunicationObj(twin[w.my_node], comm_objects, ets_coll))
+                    failed.Add(w._name);
+            if (failed.Count > 0)
+                return failed;
+            foreach (SysGenericObj d in devices)
+                d.writeCollectedCommObjs(twin[d.my_node]);
+            XmlElement list = copy.CreateElement("CommObjects");
+            foreach (CommunicationObject o in comm_objects)
+            {
+                XmlElement e = copy.CreateElement("CommObject");
+                e.SetAttribute("index", o._index.ToString());
+                e.SetAttribute("type", ((int)o._type).ToString());
+                e.SetAttribute("funct_type", ((int)o._funct_type).ToString());
+                list.AppendChild(e);
+            }
+            copy.DocumentElement.AppendChild(list);
+            list = copy.CreateElement("KNXObjects");
+            foreach (KNXObject k in ets_coll.Values.Cast<KNXObject>().OrderBy(k => k.index))
+            {
+                XmlElement e = copy.CreateElement("KNXObject");
+                e.SetAttribute("index", k.index.ToString());
+                e.SetAttribute("group", k.group);
+                e.SetAttribute("type", ((int)k.type).ToString());
+                e.SetAttribute("comm_objs", string.Join(";", k.comm_indexes.Cast<CommunicationObject>().Select(o => o._index)));
+                list.AppendChild(e);
+            }
+            copy.DocumentElement.AppendChild(list);
+            copy.Save(file);
+            return failed;
+        }
+
+        private static void pair(XmlNode a, XmlNode b, Dictionary<XmlNode, XmlNode> twin)
+        {
+            twin[a] = b;
+            for (int i = 0; i < a.ChildNodes.Count; i++)
+                pair(a.ChildNodes[i], b.ChildNodes[i], twin);
+        }
+
+        /// <summary>The files of the project's resources.</summary>
+        public List<string> resourceFiles()
+        {
+            return resources.ChildNodes.OfType<XmlElement>().Select(r => r.GetAttribute("file")).ToList();
+        }
+
+        /// <summary>Drops the resources whose index is not in used, and their files.</summary>
+        public void removeUnusedResources(ICollection<int> used)
+        {
+            foreach (XmlElement r in resources.ChildNodes.OfType<XmlElement>().ToList())
+                if (!used.Contains(int.Parse(r.GetAttribute("index"))))
+                {
+                    resources.RemoveChild(r);
+                    File.Delete(Path.Combine(Form1.currentDir, r.GetAttribute("file")));
+                }
         }
     }
 }

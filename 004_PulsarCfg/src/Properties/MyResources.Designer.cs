@@ -978,6 +978,18 @@ namespace PulsarCfg.Properties {
             }
         }
         
+        internal static string Export_to_webserver_question {
+            get {
+                return ResourceManager.GetString("Export_to_webserver_question", resourceCulture);
+            }
+        }
+        
+        internal static string Service_password {
+            get {
+                return ResourceManager.GetString("Service_password", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>

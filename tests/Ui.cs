@@ -1,5 +1,6 @@
 // Test helper shared by the test projects: runs WinForms code on one STA thread and pumps messages.
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -7,11 +8,20 @@ static class Ui {
     /// <summary>Runs body on a fresh STA thread (WinForms wants one UI thread) and rethrows its failure.</summary>
     public static void Run(Action body) {
         Exception failure = null;
-        var t = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
+        var t = new Thread(() => { try { PostsHere(); body(); } catch (Exception e) { failure = e; } });
         t.SetApartmentState(ApartmentState.STA);
         t.Start();
         t.Join();
         if (failure != null) throw new Exception("UI thread failed", failure);
+    }
+
+    /// <summary>Mono sends every WinForms post (BackgroundWorker, SynchronizationContext) to the
+    /// thread that made the first window in the process; point it at this thread.</summary>
+    static void PostsHere() {
+        var control = new Control();
+        control.CreateControl();
+        FieldInfo f = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+        if (f != null) f.SetValue(null, control);
     }
 
     /// <summary>Pumps messages until done() holds or the time runs out; returns done().</summary>

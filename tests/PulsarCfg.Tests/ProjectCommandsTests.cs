@@ -132,4 +132,30 @@ public class ProjectCommandsTests {
             Close(form);
         });
     }
+
+    [Fact]
+    public void OpenOfASavedProjectFillsTheTreesWithItsPagesWidgetsAndDevices() {
+        Ui.Run(() => {
+            Form1 form = NewForm();
+            Press(form, "newBtn", d => Wizard((ProjectWizard)d));
+            TreeNode page = form.treeView1.Nodes[0].Nodes[0].Nodes[0];
+            form.treeView1.SelectedNode = page;
+            var add = (ToolStrip)Field<ToolStrip>(form, "addMenu2");
+            var lamp = add.Items.Cast<ToolStripItem>().Single(i => i.Name.StartsWith("UIComponents.UILampada,") || i.Name == "UIComponents.UILampada");
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(add, new object[] { new ToolStripItemClickedEventArgs(lamp) });
+            Press(form, "saveBtn");
+            int functions = form.treeView1.Nodes[0].Nodes.Count, systemNodes = form.treeViewSystem.Nodes[0].Nodes.Count;
+            Press(form, "closeBtn", null, DialogResult.No);
+            Assert.Empty(form.treeView1.Nodes);
+
+            Press(form, "openBtn", d => { var o = (Open)d; o.list.SelectedIndex = 0; o.OpenSelected(); });
+            Assert.True(Ui.PumpUntil(() => form.treeView1.Nodes.Count > 0 && Field<ToolBarButton>(form, "closeBtn").Enabled, 10000));
+            Assert.Equal(functions, form.treeView1.Nodes[0].Nodes.Count);
+            TreeNode reopened = form.treeView1.Nodes[0].Nodes[0].Nodes[0];
+            Assert.Single(reopened.Nodes);
+            Assert.Contains("Lamp", reopened.Nodes[0].Name);
+            Assert.Equal(systemNodes, form.treeViewSystem.Nodes[0].Nodes.Count);
+            Close(form);
+        });
+    }
 }

@@ -38,17 +38,7 @@ public class UpdatesAndLanguageTests {
         return new UpdateServer.UpdateServer(port, offered.ToString(), zip, "notes");
     }
 
-    /// <summary>Mono sends every WinForms post (BackgroundWorker, SynchronizationContext) to the
-    /// thread that made the first window in the process; point it at this test's UI thread.</summary>
-    static void PostsHere() {
-        var control = new Control();
-        control.CreateControl();
-        FieldInfo f = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", Any);
-        if (f != null) f.SetValue(null, control);
-    }
-
     static Form1 NewForm() {
-        PostsHere();
         Form1.localDir = Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"));
         return new Form1();
     }

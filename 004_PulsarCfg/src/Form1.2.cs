@@ -425,9 +425,11 @@ namespace PulsarCfg
 
         public void populateTree()
         {
-            if (treeViewSystem.InvokeRequired)
+            // Asks the form: under Mono a control whose handle is not made yet (the unseen System
+            // tab) never reports InvokeRequired, and the tree would be filled off the UI thread.
+            if (this.InvokeRequired)
             {
-                treeViewSystem.Invoke(new executeUIAction(populateTree));
+                this.Invoke(new executeUIAction(populateTree));
             }
             else
             {

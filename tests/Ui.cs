@@ -8,16 +8,21 @@ static class Ui {
     /// <summary>Runs body on a fresh STA thread (WinForms wants one UI thread) and rethrows its failure.</summary>
     public static void Run(Action body) {
         Exception failure = null;
-        var t = new Thread(() => { try { PostsHere(); body(); } catch (Exception e) { failure = e; } });
+        var t = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
         t.SetApartmentState(ApartmentState.STA);
         t.Start();
         t.Join();
+        // This test's fonts and bitmaps are finalized now, not beside the next test's drawing:
+        // libgdiplus (fontconfig) corrupts its heap when fonts are made and freed on two threads.
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
         if (failure != null) throw new Exception("UI thread failed", failure);
     }
 
     /// <summary>Mono sends every WinForms post (BackgroundWorker, SynchronizationContext) to the
-    /// thread that made the first window in the process; point it at this thread.</summary>
-    static void PostsHere() {
+    /// thread that made the first window in the process; point it at this thread (tests that wait
+    /// for a BackgroundWorker's completion or a SynchronizationContext post call it).</summary>
+    public static void PostsHere() {
         var control = new Control();
         control.CreateControl();
         FieldInfo f = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);

@@ -136,6 +136,7 @@ public class ProjectCommandsTests {
     [Fact]
     public void OpenOfASavedProjectFillsTheTreesWithItsPagesWidgetsAndDevices() {
         Ui.Run(() => {
+            Ui.PostsHere(); // openBackWork reports its completion through WinForms' post
             Form1 form = NewForm();
             Press(form, "newBtn", d => Wizard((ProjectWizard)d));
             TreeNode page = form.treeView1.Nodes[0].Nodes[0].Nodes[0];

@@ -39,6 +39,7 @@ public class UpdatesAndLanguageTests {
     }
 
     static Form1 NewForm() {
+        Ui.PostsHere();
         Form1.localDir = Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"));
         return new Form1();
     }

@@ -146,12 +146,20 @@ public class ProjectCommandsTests {
             typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(add, new object[] { new ToolStripItemClickedEventArgs(lamp) });
             Press(form, "saveBtn");
             int functions = form.treeView1.Nodes[0].Nodes.Count, systemNodes = form.treeViewSystem.Nodes[0].Nodes.Count;
+            string saved = Form1.fileCfgLoaded;
             Press(form, "closeBtn", null, DialogResult.No);
             Assert.Empty(form.treeView1.Nodes);
+            // a session that ended with unsaved changes left its autosave copy; opening offers it (Yes)
+            var unsaved = new XmlDocument();
+            unsaved.Load(saved);
+            ((XmlElement)unsaved.SelectSingleNode("/Configuration/UIConfiguration/*")).SetAttribute("label", "Lights");
+            unsaved.Save(saved + ".tmp");
 
-            Press(form, "openBtn", d => { var o = (Open)d; o.list.SelectedIndex = 0; o.OpenSelected(); });
+            Press(form, "openBtn", d => { var o = (Open)d; o.list.SelectedIndex = 0; o.BeginInvoke((MethodInvoker)o.OpenSelected); });
             Assert.True(Ui.PumpUntil(() => form.treeView1.Nodes.Count > 0 && Field<ToolBarButton>(form, "closeBtn").Enabled, 10000));
             Assert.Equal(functions, form.treeView1.Nodes[0].Nodes.Count);
+            Assert.Contains("Lights", form.treeView1.Nodes[0].Nodes[0].Text);
+            Assert.False(File.Exists(saved + ".tmp"));
             TreeNode reopened = form.treeView1.Nodes[0].Nodes[0].Nodes[0];
             Assert.Single(reopened.Nodes);
             Assert.Contains("Lamp", reopened.Nodes[0].Name);

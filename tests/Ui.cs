@@ -1,5 +1,7 @@
-// Test helper shared by the test projects: runs WinForms code on one STA thread and pumps messages.
+// Test helper shared by the test projects: runs WinForms code on one STA thread and pumps messages,
+// reads private fields and makes fresh temp folders.
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -27,6 +29,16 @@ static class Ui {
         control.CreateControl();
         FieldInfo f = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
         if (f != null) f.SetValue(null, control);
+    }
+
+    /// <summary>The value of o's field name, public or not.</summary>
+    public static T Field<T>(object o, string name) {
+        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+    }
+
+    /// <summary>A new empty folder under the temp folder.</summary>
+    public static string NewFolder() {
+        return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"))).FullName;
     }
 
     /// <summary>Pumps messages until done() holds or the time runs out; returns done().</summary>

@@ -12,38 +12,30 @@ using UndoMethods;
 using Xunit;
 
 public class EditingTests {
-    static object Field(object o, string name) {
-        return typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-    }
-
     static void Invoke(Form1 f, string method, params object[] args) {
         typeof(Form1).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(f, args);
     }
 
-    static string NewFolder() {
-        return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"))).FullName;
-    }
-
     /// <summary>A shown window with a new project, after the stage's handshake.</summary>
     static Form1 Open(out AxShockwaveFlash flash) {
-        Form1.localDir = NewFolder();
+        Form1.localDir = Ui.NewFolder();
         Program.SetPreferredCulture();
         UndoRedoManager.Instance().Clear();
         Form1 form = new Form1();
         flash = form.Controls.Find("Flash", true).OfType<AxShockwaveFlash>().Single();
         form.Text = Form1.applName + " - Home";
-        Form1.currentDir = NewFolder();
+        Form1.currentDir = Ui.NewFolder();
         Form1.fileCfgLoaded = Path.Combine(Form1.currentDir, "cfg.xml");
         form.flashCfgFile.newCfg();
         form.populateTree();
         flash.Visible = true;
         form.Show();
-        Assert.True(Ui.PumpUntil(() => (bool)Field(form, "enable_TreeViewSelection_Event")));
+        Assert.True(Ui.PumpUntil(() => Ui.Field<bool>(form, "enable_TreeViewSelection_Event")));
         return form;
     }
 
     static void Press(Form1 f, string button) {
-        Invoke(f, "toolBar1_ButtonClick", Field(f, "toolBar1"), new ToolBarButtonClickEventArgs((ToolBarButton)Field(f, button)));
+        Invoke(f, "toolBar1_ButtonClick", Ui.Field<ToolBar>(f, "toolBar1"), new ToolBarButtonClickEventArgs(Ui.Field<ToolBarButton>(f, button)));
     }
 
     static void Key(Form1 f, Keys keys) {
@@ -68,9 +60,9 @@ public class EditingTests {
 
     /// <summary>Picks an entry of the interface add menu, or with sys of the device add menu (as its item click raises).</summary>
     static void Add(Form1 f, string typeName, bool sys = false) {
-        var strip = (ToolStrip)Field(f, sys ? "sysLevel0Add" : "addMenu2");
+        var strip = Ui.Field<ToolStrip>(f, sys ? "sysLevel0Add" : "addMenu2");
         var item = strip.Items.Cast<ToolStripItem>().Single(i => i.Name.StartsWith(typeName + ",") || i.Name == typeName);
-        object owner = sys ? Field(f, "sysMenuAdd") : strip;
+        object owner = sys ? Ui.Field<object>(f, "sysMenuAdd") : strip;
         owner.GetType().GetMethod(sys ? "OnDropDownItemClicked" : "OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(owner, new object[] { new ToolStripItemClickedEventArgs(item) });
     }
@@ -195,7 +187,7 @@ public class EditingTests {
             search.hits.SelectedIndex = 1;
             search.choose();
             Assert.Same(lamp.tr_node, form.treeView1.SelectedNode);
-            Assert.Same(lamp, ((PropertyGrid)Field(form, "propertyGrid1")).SelectedObject);
+            Assert.Same(lamp, Ui.Field<PropertyGrid>(form, "propertyGrid1").SelectedObject);
             search.group.Text = "1/1/2";
             search.search();
             Assert.Empty(search.hits.Items);

@@ -12,12 +12,6 @@ using Xunit;
 public class ExportTests {
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-    static string NewFolder() {
-        string dir = Path.Combine(Path.GetTempPath(), "pulsarexp-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
     static void Append(XmlNode parent, string xml) {
         var d = new XmlDocument();
         d.LoadXml(xml);
@@ -26,11 +20,11 @@ public class ExportTests {
 
     /// <summary>A project with a schedule, two lamps on one group (the first scheduled) and a background image.</summary>
     static Form1 SmallProject(string extraWidget = null) {
-        Form1.localDir = NewFolder();
+        Form1.localDir = Ui.NewFolder();
         Program.SetPreferredCulture();
         var form = new Form1();
         form.Text = Form1.applName + " - Home";
-        Form1.currentDir = NewFolder();
+        Form1.currentDir = Ui.NewFolder();
         Form1.fileCfgLoaded = Path.Combine(Form1.currentDir, "cfg.xml");
         cfgXml cfg = form.flashCfgFile;
         cfg.newCfg();
@@ -40,7 +34,7 @@ public class ExportTests {
         Append(page, "<Lamp index='1' label='Porch' posX='0' posY='0' scale='100' ETS_on_off_group='1/1/1'/>");
         if (extraWidget != null)
             Append(page, extraWidget);
-        string image = Path.Combine(NewFolder(), "bg.png");
+        string image = Path.Combine(Ui.NewFolder(), "bg.png");
         File.WriteAllText(image, "image bytes");
         int res = -1;
         Assert.True(cfg.validateNewFile(image, ref res));
@@ -67,7 +61,7 @@ public class ExportTests {
     public void RuntimeConfigurationHoldsTheObjectsTheirIndexesAndTheScheduleSwitchTable() {
         Ui.Run(() => {
             Form1 form = SmallProject();
-            string folder = NewFolder();
+            string folder = Ui.NewFolder();
             string saved = File.ReadAllText(Form1.fileCfgLoaded);
 
             Assert.True(form.exportRuntime(folder));
@@ -101,7 +95,7 @@ public class ExportTests {
         Ui.Run(() => {
             Form1 form = SmallProject("<Lamp index='2' label='Dimmer' posX='0' posY='0' scale='100' acc_type='6' ETS_value_group='1/1/1'/>");
             form.Show();
-            string folder = NewFolder();
+            string folder = Ui.NewFolder();
             var dialogs = DismissDialogs(form);
 
             Assert.False(form.exportRuntime(folder));

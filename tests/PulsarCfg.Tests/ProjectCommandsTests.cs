@@ -12,12 +12,8 @@ using Xunit;
 public class ProjectCommandsTests {
     static readonly ResourceManager Strings = new ResourceManager("PulsarCfg.Properties.MyResources", typeof(Form1).Assembly);
 
-    static T Field<T>(object o, string name) {
-        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-    }
-
     static Form1 NewForm() {
-        Form1.localDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"))).FullName;
+        Form1.localDir = Ui.NewFolder();
         Form1.currentDir = Form1.fileCfgLoaded = null;
         Program.SetPreferredCulture();
         Form1 form = new Form1();
@@ -44,7 +40,7 @@ public class ProjectCommandsTests {
 
     static void Press(Form1 f, string button, Action<Form> inside = null, DialogResult answer = DialogResult.Yes) {
         Answering(() => typeof(Form1).GetMethod("toolBar1_ButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(f, new object[] { f, new ToolBarButtonClickEventArgs(Field<ToolBarButton>(f, button)) }), inside, answer);
+            .Invoke(f, new object[] { f, new ToolBarButtonClickEventArgs(Ui.Field<ToolBarButton>(f, button)) }), inside, answer);
     }
 
     /// <summary>Exits without saving.</summary>
@@ -55,7 +51,7 @@ public class ProjectCommandsTests {
     /// <summary>Fills the wizard page by page; each page is first refused with its empty required field.</summary>
     static void Wizard(ProjectWizard w) {
         Action<string, Action> refuse = (key, fill) => { Assert.Equal(Strings.GetString(key), w.Check()); fill(); };
-        Action next = () => { Assert.Null(w.Check()); w.GetType().GetMethod("ShowPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { Field<int>(w, "page") + 1 }); };
+        Action next = () => { Assert.Null(w.Check()); w.GetType().GetMethod("ShowPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { Ui.Field<int>(w, "page") + 1 }); };
         refuse("Conf_name_empty", () => w.name.Text = "Villa");
         next();
         refuse("ServerTypeEmpty", () => w.serverType.SelectedIndex = 1);
@@ -88,7 +84,7 @@ public class ProjectCommandsTests {
             Assert.Equal(" Villa", form.treeView1.Nodes[0].Text);
             Assert.Equal(cfgXml.NewFunctions, form.treeView1.Nodes[0].Nodes.Count);
             Assert.Equal("Villa", Form1.pathFile.SelectSingleNode("/cfg_files/cfg_file/@name").Value);
-            Assert.True(Field<ToolBarButton>(form, "closeBtn").Enabled);
+            Assert.True(Ui.Field<ToolBarButton>(form, "closeBtn").Enabled);
             Close(form);
         });
     }
@@ -102,7 +98,7 @@ public class ProjectCommandsTests {
             string tmp = Form1.fileCfgLoaded + ".tmp";
             Action<string> change = label => {
                 ((XmlElement)form.flashCfgFile.UIConfiguration.FirstChild).SetAttribute("label", label);
-                Assert.True(Field<Timer>(form, "autoSave").Enabled);
+                Assert.True(Ui.Field<Timer>(form, "autoSave").Enabled);
                 typeof(Form1).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
             };
             change("Lights");
@@ -110,7 +106,7 @@ public class ProjectCommandsTests {
             Press(form, "saveBtn");
             Assert.False(File.Exists(tmp));
             Assert.Contains("Lights", File.ReadAllText(Form1.fileCfgLoaded));
-            Assert.False(Field<Timer>(form, "autoSave").Enabled);
+            Assert.False(Ui.Field<Timer>(form, "autoSave").Enabled);
 
             Close(form);
         });
@@ -141,7 +137,7 @@ public class ProjectCommandsTests {
             Press(form, "newBtn", d => Wizard((ProjectWizard)d));
             TreeNode page = form.treeView1.Nodes[0].Nodes[0].Nodes[0];
             form.treeView1.SelectedNode = page;
-            var add = (ToolStrip)Field<ToolStrip>(form, "addMenu2");
+            var add = Ui.Field<ToolStrip>(form, "addMenu2");
             var lamp = add.Items.Cast<ToolStripItem>().Single(i => i.Name.StartsWith("UIComponents.UILampada,") || i.Name == "UIComponents.UILampada");
             typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(add, new object[] { new ToolStripItemClickedEventArgs(lamp) });
             Press(form, "saveBtn");
@@ -156,7 +152,7 @@ public class ProjectCommandsTests {
             unsaved.Save(saved + ".tmp");
 
             Press(form, "openBtn", d => { var o = (Open)d; o.list.SelectedIndex = 0; o.BeginInvoke((MethodInvoker)o.OpenSelected); });
-            Assert.True(Ui.PumpUntil(() => form.treeView1.Nodes.Count > 0 && Field<ToolBarButton>(form, "closeBtn").Enabled, 10000));
+            Assert.True(Ui.PumpUntil(() => form.treeView1.Nodes.Count > 0 && Ui.Field<ToolBarButton>(form, "closeBtn").Enabled, 10000));
             Assert.Equal(functions, form.treeView1.Nodes[0].Nodes.Count);
             Assert.Contains("Lights", form.treeView1.Nodes[0].Nodes[0].Text);
             Assert.False(File.Exists(saved + ".tmp"));

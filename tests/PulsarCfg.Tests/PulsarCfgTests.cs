@@ -10,26 +10,16 @@ using PulsarCfg;
 using Xunit;
 
 public class PulsarCfgTests {
-    static string NewFolder() {
-        string dir = Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
-    static T Get<T>(object o, string field) {
-        return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-    }
-
     /// <summary>Form1 as Program.Main makes it, with its per-user folder in a fresh temp folder.</summary>
     static Form1 NewForm() {
-        Form1.localDir = NewFolder();
+        Form1.localDir = Ui.NewFolder();
         Program.SetPreferredCulture();
         return new Form1();
     }
 
     /// <summary>A new project in a fresh folder, as the wizard's completion sets it up.</summary>
     static cfgXml NewProject(Form1 owner) {
-        Form1.currentDir = NewFolder();
+        Form1.currentDir = Ui.NewFolder();
         Form1.fileCfgLoaded = Path.Combine(Form1.currentDir, "cfg.xml");
         cfgXml cfg = owner == null ? new cfgXml(null) : owner.flashCfgFile;
         cfg.newCfg();
@@ -49,19 +39,19 @@ public class PulsarCfgTests {
             Form1 form = NewForm();
             form.Show();
             Application.DoEvents();
-            var tabs = Get<TabControl>(form, "tabControl1");
+            var tabs = Ui.Field<TabControl>(form, "tabControl1");
             Assert.Same(form.treeView1, tabs.TabPages[0].Controls[0]);
             Assert.Same(form.treeViewSystem, tabs.TabPages[1].Controls[0]);
             Assert.True(form.treeView1.Visible);
 
-            var enabled = Get<ToolBar>(form, "toolBar1").Buttons.Cast<ToolBarButton>()
+            var enabled = Ui.Field<ToolBar>(form, "toolBar1").Buttons.Cast<ToolBarButton>()
                 .Where(b => b.Enabled && b.Style != ToolBarButtonStyle.Separator).Select(b => b.Name);
             Assert.Equal(new[] { "newBtn", "openBtn" }, enabled);
-            Assert.Equal(4, Get<StatusBar>(form, "m_statusBar").Panels.Count);
+            Assert.Equal(4, Ui.Field<StatusBar>(form, "m_statusBar").Panels.Count);
 
-            var icons = Get<ImageList>(form, "treeViewIcons");
+            var icons = Ui.Field<ImageList>(form, "treeViewIcons");
             foreach (var menu in new[] { Tuple.Create("addMenu2", typeof(UIComponents.UIflashObj)), Tuple.Create("sysLevel0Add", typeof(sysComponents.SysGenericObj)) }) {
-                var items = Get<ContextMenuStrip>(form, menu.Item1).Items.OfType<ToolStripMenuItem>().Where(i => i.Name != "pagina").ToArray();
+                var items = Ui.Field<ContextMenuStrip>(form, menu.Item1).Items.OfType<ToolStripMenuItem>().Where(i => i.Name != "pagina").ToArray();
                 Assert.NotEmpty(items);
                 Assert.Equal(Offered(menu.Item2), items.Select(i => i.Name).OrderBy(n => n).ToArray());
                 Assert.All(items, i => Assert.NotNull(i.Image));
@@ -124,7 +114,7 @@ public class PulsarCfgTests {
     [Fact]
     public void ChosenFilesBecomeProjectResourcesWithAStableIndex() {
         cfgXml cfg = NewProject(null);
-        string outside = NewFolder();
+        string outside = Ui.NewFolder();
         File.WriteAllText(Path.Combine(outside, "a.png"), "a");
         File.WriteAllText(Path.Combine(outside, "b.png"), "b");
         int a = -1, b = -1, again = -1;
@@ -152,7 +142,7 @@ public class PulsarCfgTests {
 
             flash.Visible = true; // as a new or opened project shows the stage
             form.Show();
-            Assert.True(Ui.PumpUntil(() => Get<bool>(form, "enable_TreeViewSelection_Event")));
+            Assert.True(Ui.PumpUntil(() => Ui.Field<bool>(form, "enable_TreeViewSelection_Event")));
             Assert.Equal(true, flash.CallFromMovie("isReady"));
             Assert.Equal(Form1.fileCfgLoaded, flash.CallFromMovie("setXmlFile"));
             form.treeView1.SelectedNode = page;

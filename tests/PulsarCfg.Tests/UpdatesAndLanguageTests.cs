@@ -40,7 +40,7 @@ public class UpdatesAndLanguageTests {
 
     static Form1 NewForm() {
         Ui.PostsHere();
-        Form1.localDir = Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"));
+        Form1.localDir = Ui.NewFolder();
         return new Form1();
     }
 
@@ -119,8 +119,7 @@ public class UpdatesAndLanguageTests {
         Ui.Run(() => {
             Form1 form = NewForm();
             form.Text = Form1.applName + " - Home";
-            Form1.currentDir = Path.Combine(Path.GetTempPath(), "pulsarcfg-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Form1.currentDir);
+            Form1.currentDir = Ui.NewFolder();
             Form1.fileCfgLoaded = Path.Combine(Form1.currentDir, "cfg.xml");
             form.flashCfgFile.newCfg();
             form.populateTree();

@@ -16,10 +16,6 @@ namespace ConverterSample {
 
 // One class: commonDefs is shared static state, so these tests must not run in parallel.
 public class CommComponentsTests {
-    static object Field(object o, string name) {
-        return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     static void Call(object o, string name, params object[] args) {
         o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     }
@@ -171,7 +167,7 @@ public class CommComponentsTests {
         Ui.Run(() => {
             var form = new MyCommandParamEditorForm();
             form.SetItemsInList();
-            var root = ((TreeView)Field(form, "treeView1")).Nodes.Cast<TreeNode>().Single();
+            var root = Ui.Field<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Kitchen light", root.Text);
             Assert.Equal(new[] { "Off", "On", "Dim" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
         });
@@ -187,7 +183,7 @@ public class CommComponentsTests {
         try {
             Ui.Run(() => {
                 var ets = new ETS(true);
-                var tree = (TreeView)Field(ets, "treeView1");
+                var tree = Ui.Field<TreeView>(ets, "treeView1");
                 Assert.Same(root, tree.Nodes[0]);
                 Assert.Equal(new[] { "3 Light", "10 Blind" }, middle.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 var group = new KnxWriteGroup(true);

@@ -493,6 +493,7 @@ namespace commComponents
                 case CommunicationObject.ObjFunctionType.rgb_W_fb:
                 case CommunicationObject.ObjFunctionType.lamp_value_internal:
                 case CommunicationObject.ObjFunctionType.mot_value_internal:
+                case CommunicationObject.ObjFunctionType.value1byte_unsigned_internal:
                     return KNXTelegramType.ByteUnsigned;
                 case CommunicationObject.ObjFunctionType.value1bytesigned:
                 case CommunicationObject.ObjFunctionType.gen_gw_bytesigned:

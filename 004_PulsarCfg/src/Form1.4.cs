@@ -661,7 +661,8 @@ namespace PulsarCfg
 						TreeNode tn = treeViewSystem.SelectedNode.Parent;
 						treeViewSystem.SelectedNode.Remove();
 						// A group below level 1 left with one child is dissolved. That child moves
-						// up to the grandparent and the group node is removed.
+						// up to the grandparent, the group node is removed and the grandparent is
+						// selected.
 						if(tn.Level > 1) {
 							if(tn.Nodes.Count==1) {
 								TreeNode tmp = tn.Nodes[0];
@@ -669,6 +670,7 @@ namespace PulsarCfg
 								tn.Nodes.Remove(tmp);
 								tn.Parent.Nodes.Add(tmp);
 								tn.Parent.Nodes.Remove(tn);
+								tn = tmp.Parent;
 							}
 						}
 						else {

@@ -168,6 +168,9 @@ namespace PulsarCfg
             SysGenericObj obj = (SysGenericObj)backup.object_node.Tag;
             UndoRedoManager.Instance().Push(new UndoRedoOperation<SysGenObjBackup>(reverseAddSysObj), backup, "Add " + obj._name);
             flashCfgFile.SysConfiguration.AppendChild(backup.object_xml);
+            // the ETS device builds its group tree when loaded
+            if (obj is SysEtsComp)
+                obj.init(backup.object_xml, currentDir);
             object[] typeInfo = (object[])availableSysTypes[backup.object_xml.Name];
             TreeNode grp = sysNode.Nodes[typeInfo[2].ToString()];
             if (grp == null)

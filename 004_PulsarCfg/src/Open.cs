@@ -104,6 +104,11 @@ namespace PulsarCfg
             XmlElement p = Selected();
             if (p == null || MessageBox.Show(this, MyResources.Project_delete_confirm, MyResources.OpenForm_delBtn, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
+            // the open project is closed first (its question to save may keep it open)
+            if (p.GetAttribute("path") == Form1.currentDir)
+                owner.closeProject();
+            if (p.GetAttribute("path") == Form1.currentDir)
+                return;
             if (Directory.Exists(p.GetAttribute("path")))
                 Directory.Delete(p.GetAttribute("path"), true);
             p.ParentNode.RemoveChild(p);

@@ -1,7 +1,7 @@
 /*
  * Property-grid converters that pick a linked object from a drop-down, in the manner of UIRGBEditor:
  * the list is built from the edited widget, an item is shown and chosen by its name, and an empty
- * text clears the link. The two bool converters show the two choices by their meaning.
+ * text goes to the base converter, which refuses it. The two bool converters show the two choices by their meaning.
  */
 using System;
 using System.Collections;
@@ -53,14 +53,12 @@ namespace UIComponents
         }
 
         /// <summary>
-        /// The first item of that name wins; "" gives null and an unknown name throws.
+        /// The first item of that name wins; "" goes to the base converter and an unknown name throws.
         /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            if (!(value is string))
+            if (!(value is string) || ((string)value).Length == 0)
                 return base.ConvertFrom(context, culture, value);
-            if (((string)value).Length == 0)
-                return null;
             if (context != null && context.Instance != null)
                 m_list = GetList(context.Instance);
             if (m_list != null)

@@ -167,6 +167,26 @@ public class EditingTests {
     }
 
     [Fact]
+    public void DeletingTheCopyOfADeviceLeavesTheFirstAndANodeSelected() {
+        Ui.Run(() => {
+            AxShockwaveFlash flash;
+            Form1 form = Open(out flash);
+            Ui.Field<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            Answer(DialogResult.OK, () => Add(form, "sysComponents.SysDatabase", true));   // the licence warning
+            var first = (sysComponents.SysGenericObj)form.treeViewSystem.SelectedNode.Tag;
+            Answer(DialogResult.OK, () => Invoke(form, "duplicate_Click", null, EventArgs.Empty));
+            Assert.Equal(first.name + "_Copy", ((sysComponents.SysGenericObj)form.treeViewSystem.SelectedNode.Tag).name);
+
+            Assert.Equal(1, Answer(DialogResult.OK, () => Key(form, Keys.Delete)));
+
+            Assert.Equal(1, form.flashCfgFile.SysConfiguration.ChildNodes.Cast<XmlNode>().Count(n => n.Name == first.my_node.Name));
+            Assert.Same(first.tr_node.Parent, form.treeViewSystem.SelectedNode);
+            Assert.Same(form.treeViewSystem.SelectedNode.Tag, Ui.Field<PropertyGrid>(form, "propertyGrid1").SelectedObject);
+            Close(form);
+        });
+    }
+
+    [Fact]
     public void SearchByGroupFindsTheWidgetAndTheDeviceAndSelectsTheChosenOne() {
         Ui.Run(() => {
             AxShockwaveFlash flash;

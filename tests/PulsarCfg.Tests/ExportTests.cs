@@ -107,6 +107,22 @@ public class ExportTests {
         });
     }
 
+    [Fact]
+    public void AnAnalogValueSendsOnItsInternalGroupAsOneByte() {
+        Ui.Run(() => {
+            Form1 form = SmallProject("<Analog index='2' label='Level' posX='0' posY='0' scale='100' value_type='0' use_pop_up='True' ETS_value_send_group='*1/2/3'/>");
+            string folder = Ui.NewFolder();
+
+            Assert.True(form.exportRuntime(folder));
+
+            var x = new XmlDocument();
+            x.Load(Path.Combine(folder, cfgXml.RuntimeFile));
+            var send = (XmlElement)x.SelectSingleNode("//KNXObjects/KNXObject[@group='1/2/3']");
+            Assert.Equal(((int)commComponents.KNXTelegramType.ByteUnsigned).ToString(), send.GetAttribute("type"));
+            form.Close();
+        });
+    }
+
     // the server closes each connection after its answer
     static string Get(string url) {
         var request = (HttpWebRequest)WebRequest.Create(url);

@@ -69,7 +69,7 @@ namespace commComponents.Tests
         [InlineData("isfalseornull(x)", null, "true")]
         [InlineData("isnullorempty(x)", "", "true")]
         [InlineData("istrueornull(x)", "false", "false")]
-        [InlineData("mid(\"ciao\", 1, 2) + mid(\"ciao\", 2)", null, "iao")]
+        [InlineData("mid(\"ciao\", 1, 2) + mid(\"ciao\", 2) + mid(\"kitchen\", 1, -1)", null, "iaoitchen")]
         [InlineData("not(true)", null, "false")]
         [InlineData("numericMax(2, 5)", null, "5")]
         [InlineData("numericMin(2, 5)", null, "2")]

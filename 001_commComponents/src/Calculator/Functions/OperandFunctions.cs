@@ -43,8 +43,8 @@ namespace commComponents.Calculator.Functions
                 case "istrueornull": return a[0] == null || true.Equals(a[0]);
                 case "mid":
                     string s = Text(a[0]);
-                    int start = (int)Num(a[1]);
-                    return s.Substring(start, (a.Length > 2 ? (int)Num(a[2]) : s.Length) - start);
+                    int start = (int)Num(a[1]), end = a.Length > 2 ? (int)Num(a[2]) : -1;
+                    return s.Substring(start, (end < 0 ? s.Length : end) - start);
                 case "not": return !Bool(a[0]);
                 case "numericmax": return a.Max(v => Num(v));
                 case "numericmin": return a.Min(v => Num(v));

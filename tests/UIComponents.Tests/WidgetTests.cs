@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Resources;
@@ -167,6 +168,24 @@ public class WidgetTests {
 
         UndoRedoManager.Instance().Redo();
         Assert.Equal(new Point(40, 50), w.Posizione);
+    }
+
+    [Fact]
+    public void AGridEditIsUndoneAndRedoneAndAPreviewValuePushesNothing() {
+        var w = Widget(typeof(UIAnalogVal));
+        Assert.True(w.initWithPage(page, 5));
+        UndoRedoManager.Instance().Clear();
+        var grid = TypeDescriptor.GetProperties(w, new Attribute[] { BrowsableAttribute.Yes });
+
+        grid["Scala"].SetValue(w, 150);
+        grid["v_value"].SetValue(w, 0.0);
+        UndoRedoManager.Instance().Undo();
+
+        Assert.Equal("100", w.my_node.Attributes["scale"].Value);
+        Assert.Equal(new object[] { "TO_UI_setScale", 100 }, calls.Last());
+        UndoRedoManager.Instance().Redo();
+        Assert.Equal(150, w.Scala);
+        Assert.Equal(new object[] { "TO_UI_setScale", 150 }, calls.Last());
     }
 
     [Fact]

@@ -4,7 +4,8 @@
  * properties, it reads each one's PropertyOrderAttribute and ranks name/order pairs with
  * PropertyOrderPair. It then reorders the reflected collection by the ranked names and wraps each
  * descriptor in GlobalizedPropertyDescriptor, which forwards every read, write and reset to the
- * descriptor it holds. The sorted, wrapped list is built once per instance and cached.
+ * descriptor it holds and makes each write undoable. The sorted, wrapped list is built once per
+ * instance and cached.
  */
 using System;
 using System.Collections;
@@ -13,6 +14,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Reflection;
 using System.Resources;
+using UndoMethods;
 namespace commComponents.GlobalizedPropertyGrid {
     /// <summary>
     /// Pairs a property name with its order number only so the names can be sorted.
@@ -44,7 +46,7 @@ namespace commComponents.GlobalizedPropertyGrid {
 
     /// <summary>
     /// Wraps a reflected property descriptor and forwards every value, reset and type query to it,
-    /// so the property behaves exactly like the original.
+    /// so the property behaves like the original; a write also pushes its undo entry.
     /// </summary>
     class GlobalizedPropertyDescriptor :PropertyDescriptor
     {
@@ -80,7 +82,14 @@ namespace commComponents.GlobalizedPropertyGrid {
             basePropertyDescriptor.ResetValue(component);
         }
 
+        /// <summary>
+        /// Pushes the setting back of the old value before it sets, unless the property is marked
+        /// IgnoreSetUndo (it pushes its own entry, or is no part of the project). Undo and redo
+        /// come back through here, so each pushes the opposite entry.
+        /// </summary>
         public override void SetValue(Object component, Object value) {
+            if (basePropertyDescriptor.Attributes[typeof(IgnoreSetUndoAttribute)] == null)
+                UndoRedoManager.Instance().Push(new UndoRedoOperation<object>(old => SetValue(component, old)), basePropertyDescriptor.GetValue(component), "Change " + Name);
             basePropertyDescriptor.SetValue(component, value);
         }
 

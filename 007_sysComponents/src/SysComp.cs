@@ -51,6 +51,20 @@ namespace sysComponents
             set { ((XmlElement)my_node).SetAttribute("name", value); }
         }
 
+        [Browsable(true), PropertyOrder(2)]
+        public string serial
+        {
+            get { return SysXml.Str(my_node, "serial", ""); }
+            set { ((XmlElement)my_node).SetAttribute("serial", value); }
+        }
+
+        [Browsable(true), PropertyOrder(2)]
+        public string local_addr
+        {
+            get { return SysXml.Str(my_node, "local_addr", ""); }
+            set { ((XmlElement)my_node).SetAttribute("local_addr", value); }
+        }
+
         [Browsable(true), PropertyOrder(2), TypeConverter(typeof(MyEnumExpandableConverter))]
         public SysServerType server_type
         {

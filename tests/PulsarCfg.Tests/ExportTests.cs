@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -119,6 +120,38 @@ public class ExportTests {
             x.Load(Path.Combine(folder, cfgXml.RuntimeFile));
             var send = (XmlElement)x.SelectSingleNode("//KNXObjects/KNXObject[@group='1/2/3']");
             Assert.Equal(((int)commComponents.KNXTelegramType.ByteUnsigned).ToString(), send.GetAttribute("type"));
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void APlantServerUploadGoesToTheAddressSetInTheSystemGrid() {
+        Ui.Run(() => {
+            Ui.PostsHere();
+            Form1 form = SmallProject();
+            form.Show();
+            string folder = Ui.NewFolder();
+            var server = new UploadServers.UploadServer("plant", 18082, folder, "service", "secret");
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate {   // save first: Yes; the service password
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d.Modal).ToList()) {
+                    if (d is PasswordPrompt)
+                        Ui.Field<TextBox>(d, "password").Text = "secret";
+                    d.DialogResult = d is PasswordPrompt ? DialogResult.OK : DialogResult.Yes;
+                }
+            };
+            try {
+                object system = form.treeViewSystem.Nodes[0].Tag;
+                TypeDescriptor.GetProperties(system)["local_addr"].SetValue(system, "127.0.0.1:18082");
+                timer.Start();
+                typeof(Form1).GetMethod("exportPlantServer_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.True(Ui.PumpUntil(() => Directory.GetFiles(folder).Length == 1, 15000));
+            } finally {
+                timer.Stop();
+                server.Stop();
+            }
+            DismissDialogs(form);
             form.Close();
         });
     }

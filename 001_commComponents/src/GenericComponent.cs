@@ -32,7 +32,6 @@ namespace commComponents {
         
     public d_searchObjByType searchObjByType = null;
     public d_searchCommandDescs searchCommandDescs = null;
-    public d_searchStatusDescs searchStatusDescs = null;
     public d_validateNewFile validateNewFile = null;
 
     /************************************************************************/
@@ -44,7 +43,6 @@ namespace commComponents {
       this.proxy_call = m_call;
       this.searchObjByType = m_search;
       this.searchCommandDescs = m_searchCmds;
-      this.searchStatusDescs = m_searchStatus;
       this.propEditorRefresh = m_refresh;
       this.validateNewFile = m_validate;
       this.project_dir = prj;

@@ -549,8 +549,7 @@ namespace commComponents
                 lm.ShowDialog();
             }
 
-            // The tree has no Lutron node, so that bit is kept as it was.
-            this.license.licenseNumber = licenseNumberTemp | (this.license.licenseNumber & (long)CfgLicense.CfgLicenseType.UPSWLUTRON);
+            this.license.licenseNumber = licenseNumberTemp;
             this.license.clientNumber = (int)numClient.Value;
 
             this.DialogResult = DialogResult.OK;

@@ -160,8 +160,6 @@ namespace PulsarCfg
             this.m_refresh_delegate = new d_Refresh(this.PropertyGridRefresh);
             this.m_searchObjByType_delegate = new d_searchObjByType(this.getObjectsInProjectsOfType);
             this.m_validateNewFile_delegate = new d_validateNewFile(flashCfgFile.validateNewFile);
-            this.m_searchCommandDescs_delegate = new d_searchCommandDescs(this.searchCommandDescs);
-            this.m_searchStatusDescs_delegate = new d_searchStatusDescs(this.searchStatusDescs);
             
             selected_function = new Function_class();
             selected_page = new Pagina_class();

@@ -70,33 +70,6 @@ namespace PulsarCfg
             }
         }
 
-        /// <summary>The commands published by the objects of the system tree (sys) or of the interface tree.</summary>
-        public List<GenericCommandDesc> searchCommandDescs(bool sys)
-        {
-            HashSet<object> owners = new HashSet<object>();
-            foreach (TreeNode n in (sys ? treeViewSystem : treeView1).Nodes)
-                collectTags(n, owners);
-            List<GenericCommandDesc> found = new List<GenericCommandDesc>();
-            if (commonDefs.commandDescs != null)
-                foreach (GenericCommandDesc c in commonDefs.commandDescs.Values)
-                    if (c.parent != null && owners.Contains(c.parent))
-                        found.Add(c);
-            return found;
-        }
-
-        public List<GenericStatusDesc> searchStatusDescs(bool sys)
-        {
-            return new List<GenericStatusDesc>();
-        }
-
-        private static void collectTags(TreeNode node, HashSet<object> tags)
-        {
-            if (node.Tag != null)
-                tags.Add(node.Tag);
-            foreach (TreeNode n in node.Nodes)
-                collectTags(n, tags);
-        }
-
         /// <summary>Moves the selected object and the multi-selection; each position change tells the stage.</summary>
         private void moveSelectedObjs(bool horizontal, int delta)
         {

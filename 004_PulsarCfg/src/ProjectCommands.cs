@@ -93,6 +93,7 @@ namespace PulsarCfg
                 return;
             cancAllObj();
             propertyGrid1.SelectedObject = null;
+            treeView1.SelectedNode = treeViewSystem.SelectedNode = null;   // under Mono, Clear leaves a removed node selected, which a tab switch would show in the grid
             treeView1.Nodes.Clear();
             treeViewSystem.Nodes.Clear();
             UndoRedoManager.Instance().Clear();

@@ -141,10 +141,17 @@ public class ProjectCommandsTests {
             var lamp = add.Items.Cast<ToolStripItem>().Single(i => i.Name.StartsWith("UIComponents.UILampada,") || i.Name == "UIComponents.UILampada");
             typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(add, new object[] { new ToolStripItemClickedEventArgs(lamp) });
             Press(form, "saveBtn");
+            form.treeViewSystem.SelectedNode = form.treeViewSystem.Nodes[0];
             int functions = form.treeView1.Nodes[0].Nodes.Count, systemNodes = form.treeViewSystem.Nodes[0].Nodes.Count;
             string saved = Form1.fileCfgLoaded;
             Press(form, "closeBtn", null, DialogResult.No);
             Assert.Empty(form.treeView1.Nodes);
+            // neither tab's tree hands the grid an object of the closed project, whose edit would turn Save on
+            var grid = Ui.Field<PropertyGrid>(form, "propertyGrid1");
+            foreach (int tab in new[] { 1, 0 }) {
+                Ui.Field<TabControl>(form, "tabControl1").SelectedIndex = tab;
+                Assert.Null(grid.SelectedObject);
+            }
             // a session that ended with unsaved changes left its autosave copy; opening offers it (Yes)
             var unsaved = new XmlDocument();
             unsaved.Load(saved);

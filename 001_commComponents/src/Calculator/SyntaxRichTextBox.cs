@@ -91,6 +91,7 @@ namespace commComponents.Calculator
         /// </summary>
         protected override void OnKeyUp(System.Windows.Forms.KeyEventArgs e)
         {
+            base.OnKeyUp(e);
             if (e.KeyData == Keys.Left ||
                 e.KeyData == Keys.Right ||
                 e.KeyData == Keys.Home ||
@@ -260,6 +261,7 @@ namespace commComponents.Calculator
         public void CompileKeywords()
         {
             // add pre-defined keywords
+            m_strKeywords = "";
             for (int n = 0; n < Settings.Keywords.Count; n++)
             {
                 String strKeyword = Settings.Keywords[n];
@@ -291,6 +293,7 @@ namespace commComponents.Calculator
 
                 m_nLineStart = nLineStart;
                 m_nLineEnd = m_nLineStart + m_strLine.Length;
+                m_nLineLength = m_strLine.Length;
                 ProcessLine();
 
                 nLineStart += m_strLine.Length + 1;

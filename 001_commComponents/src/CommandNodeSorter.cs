@@ -1,5 +1,6 @@
 /*
- * Orders tree nodes by depth. Tagged roots come before untagged ones, which sort by Name.
+ * Orders tree nodes by depth. Tagged roots come before untagged ones; roots of either kind sort
+ * by Name among themselves.
  * Second-level nodes sort by the order of their GenericCommandDesc when the parent is tagged, and
  * by Name otherwise. Third-level nodes sort by Text, fourth-level nodes by order, and mixed levels
  * compare equal.
@@ -26,8 +27,8 @@ namespace commComponents {
 			TreeNode tn1 = t1 as TreeNode;
 			TreeNode tn2 = t2 as TreeNode;
 			if ((tn1.Level == 0) && (tn2.Level == 0)) {
-				if (tn1.Tag != null) return -1;
-				else if (tn2.Tag != null) return 1;
+				if ((tn1.Tag != null) && (tn2.Tag == null)) return -1;
+				else if ((tn1.Tag == null) && (tn2.Tag != null)) return 1;
 				return String.Compare(tn1.Name, tn2.Name);
 			} else if ((tn1.Level == 1) && (tn2.Level == 1)) {
 				if (tn1.Parent.Tag != null) {

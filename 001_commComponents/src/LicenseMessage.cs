@@ -208,6 +208,7 @@ namespace commComponents
                 // Read before the try, so the list's imageList must be set before any row is
                 // drawn; the LicenseMessage constructor does this.
                 Size size = _myImageList.ImageSize;
+                SolidBrush brush = new SolidBrush(e.ForeColor);
 
                 // Get the item to draw from the collection.
                 try
@@ -220,10 +221,10 @@ namespace commComponents
                             imageList.Draw(e.Graphics, rc.Left, rc.Top, errorItem.ImageIndex);
                             // Offsetting by the icon width keeps the text beside the icon rather
                             // than over it.
-                            e.Graphics.DrawString(errorItem.Text, e.Font, new SolidBrush(e.ForeColor), rc.Left + size.Width, rc.Top);
+                            e.Graphics.DrawString(errorItem.Text, e.Font, brush, rc.Left + size.Width, rc.Top);
                         }
                         else
-                            e.Graphics.DrawString(errorItem.Text, e.Font, new SolidBrush(e.ForeColor), rc.Left, rc.Top);
+                            e.Graphics.DrawString(errorItem.Text, e.Font, brush, rc.Left, rc.Top);
                     }
                 }
                 catch
@@ -232,10 +233,14 @@ namespace commComponents
                     // In that case, use its ToString method.
                     if (e.Index != -1)
                     {
-                        e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), rc.Left, rc.Top);
+                        e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, brush, rc.Left, rc.Top);
                     }
                     else
-                        e.Graphics.DrawString(this.Text, e.Font, new SolidBrush(e.ForeColor), rc.Left, rc.Top);
+                        e.Graphics.DrawString(this.Text, e.Font, brush, rc.Left, rc.Top);
+                }
+                finally
+                {
+                    brush.Dispose();
                 }
                 // Lets any DrawItem event subscribers run after the custom painting.
                 base.OnDrawItem(e);

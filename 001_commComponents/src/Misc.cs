@@ -40,6 +40,7 @@ namespace commComponents
 			openFileDialog1.Title = Resources.strings.File_lutron_caption;
 			if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				value = openFileDialog1.FileName;
+			openFileDialog1.Dispose();
 
 			return value;
 		}
@@ -75,8 +76,11 @@ namespace commComponents
 				System.Reflection.PropertyInfo tmp = context.Instance.GetType().GetProperty("name");
 				frm.setTitle((string)tmp.GetValue(context.Instance, null));
 			}
-			if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-				return frm.getNewValue();
+			using (frm)
+			{
+				if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+					return frm.getNewValue();
+			}
 			return value;
 		}
 	}
@@ -416,7 +420,7 @@ namespace commComponents
             if (context.Instance.GetType().GetProperty("font_icon") != null)
             {
                 font = context.Instance.GetType().GetProperty("font_icon");
-                commonDefs.font_selector.setSelectedItem(font.GetValue(context.Instance, null).ToString());               
+                commonDefs.font_selector.setSelectedItem(Convert.ToString(font.GetValue(context.Instance, null)));               
             }
 
             if (commonDefs.font_selector.ShowDialog() == System.Windows.Forms.DialogResult.OK)

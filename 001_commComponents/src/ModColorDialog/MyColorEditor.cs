@@ -72,7 +72,7 @@ namespace commComponents.ModColorDialog
                                 if (strings[i] != "")
                                 {
                                     MyColor col = new MyColor(strings[i]);
-                                    custom_colors[i] = col.GetARGB();
+                                    custom_colors[i] = ColorTranslator.ToWin32(Color.FromArgb(col.GetARGB()));
                                 }
                             }
                             // Places the eight loaded values at indices 8 to 15, after the
@@ -89,7 +89,8 @@ namespace commComponents.ModColorDialog
 
                 if (prop_value != null)
                     color_dialog.Color = Color.FromArgb(prop_value.GetARGB());
-                color_dialog.ShowDialog();
+                if (color_dialog.ShowDialog() != DialogResult.OK)
+                    return value;
 
                 //save custom colors
                 if (parent_node != null)
@@ -102,7 +103,7 @@ namespace commComponents.ModColorDialog
                     {
                         if (color_dialog.CustomColors[i] != 16777215)
                         {
-                            MyColor col = new MyColor(color_dialog.CustomColors[i]);
+                            MyColor col = new MyColor(ColorTranslator.FromWin32(color_dialog.CustomColors[i]).ToArgb());
                             my_string += col.ToString() + "|";
                         }
                     }

@@ -624,20 +624,35 @@ namespace commComponents
             return true;
         }
 
+        /// <summary>
+        /// Empties the right panel and disposes every control taken out of it.
+        /// </summary>
+        private void ClearPanel2()
+        {
+            while (splitContainer1.Panel2.Controls.Count > 0)
+            {
+                Control old = splitContainer1.Panel2.Controls[0];
+                splitContainer1.Panel2.Controls.RemoveAt(0);
+                old.Dispose();
+            }
+        }
+
         #endregion
 
         #region "Event functions"
 
         /// <summary>
         /// Builds the result from whichever editor the panel currently holds. A selected node that
-        /// has a parent is taken as a command; anything else sets both results to null.
+        /// has a parent and a GenericCommandDesc in its Tag is taken as a command; anything else
+        /// sets both results to null.
         /// </summary>
         private void okButton_Click(object sender, EventArgs e)
         {
             if (checkParametersValue())
             {
                 //check if it's a param
-                if ((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Parent != null))
+                if ((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Parent != null) &&
+                    (treeView1.SelectedNode.Tag is GenericCommandDesc))
                 {
                     // The selected node's Tag is taken as the command descriptor; the leaves built
                     // by SetItemsInList hold a GenericCommandDesc there.
@@ -667,9 +682,12 @@ namespace commComponents
                                 }
                                 else
                                 {
-                                    // Other entries keep their "alias|output" form with "All"
-                                    // written as 0, so "Vol+|All" becomes "Vol+|0".
-                                    param_res += o.ToString().Replace("All", "0");
+                                    // Other entries keep their "alias|output" form with an "All"
+                                    // output written as 0, so "Vol+|All" becomes "Vol+|0".
+                                    string entry = o.ToString();
+                                    if (entry.EndsWith("|All"))
+                                        entry = entry.Substring(0, entry.Length - 3) + "0";
+                                    param_res += entry;
                                 }
                             }
                         }
@@ -719,7 +737,7 @@ namespace commComponents
                     // Title
                     title_label.Text = gcd.description;
                     // now param_label and param_value
-                    splitContainer1.Panel2.Controls.Clear();
+                    ClearPanel2();
 
                     // The queue editor replaces the per-parameter rows entirely, and the early
                     // return skips the positional restore below.
@@ -804,10 +822,15 @@ namespace commComponents
                         // first box and "5" into the second.
                         string[] values = param_res.Split('|');
                         int i = 0;
-                        foreach (string val in values)
+                        foreach (GenericCommandParam gcp in gcd.param_description)
                         {
-                            if (splitContainer1.Panel2.Controls[gcd._param_description[i].description] != null)
-                                splitContainer1.Panel2.Controls[gcd._param_description[i].description].Text = val;
+                            Control pbox = splitContainer1.Panel2.Controls[gcp.description];
+                            if ((i < values.Length) && (pbox != null))
+                            {
+                                pbox.Text = values[i];
+                                if (pbox.Tag is string)
+                                    pbox.Tag = values[i];
+                            }
                             i++;
                         }
                     }
@@ -815,13 +838,13 @@ namespace commComponents
                 else
                 {
                     // now param_label and param_value
-                    splitContainer1.Panel2.Controls.Clear();
+                    ClearPanel2();
                 }
             }
             else
             {
                 // now param_label and param_value
-                splitContainer1.Panel2.Controls.Clear();
+                ClearPanel2();
             }
         }
 
@@ -1225,7 +1248,7 @@ namespace commComponents
         /// update_values false, it first saves each parameter box's text by description and writes
         /// it back after rebuilding. With update_values true, it loads param_res by position
         /// instead. Remote commands are rebuilt by PopulateFormForIRCodes, which fills the queue
-        /// from param_res.
+        /// from param_res; with update_values false, the saved queue entries then replace it.
         /// </summary>
         private void DrawProperties(bool update_values)
         {
@@ -1253,13 +1276,26 @@ namespace commComponents
                         }
                        
                     }
+                       ListBox old_queue = splitContainer1.Panel2.Controls["selection_list"] as ListBox;
+                       object[] queue_items = null;
+                       if (!update_values && old_queue != null)
+                       {
+                           queue_items = new object[old_queue.Items.Count];
+                           old_queue.Items.CopyTo(queue_items, 0);
+                       }
                        // The panel is emptied only after the texts have been saved.
-                       splitContainer1.Panel2.Controls.Clear();
+                       ClearPanel2();
 
                     if (gcd.name == "sendCommandForRemote")
                     {
                         //specific case is the IR selection
                         PopulateFormForIRCodes(gcd);
+                        ListBox new_queue = splitContainer1.Panel2.Controls["selection_list"] as ListBox;
+                        if (queue_items != null && new_queue != null)
+                        {
+                            new_queue.Items.Clear();
+                            new_queue.Items.AddRange(queue_items);
+                        }
                         return;
                     }
 
@@ -1319,7 +1355,11 @@ namespace commComponents
                             {
                                 if ((splitContainer1.Panel2.Controls[gcd._param_description[i].description] != null) &&
                                     (param_temp.Contains(gcp.description)))
+                                {
                                     splitContainer1.Panel2.Controls[gcd._param_description[i].description].Text = param_temp[gcp.description].ToString();
+                                    if (splitContainer1.Panel2.Controls[gcd._param_description[i].description].Tag is string)
+                                        splitContainer1.Panel2.Controls[gcd._param_description[i].description].Tag = param_temp[gcp.description].ToString();
+                                }
                                 i++;
                             }
                         }
@@ -1345,13 +1385,13 @@ namespace commComponents
                 else
                 {
                     // now param_label and param_value
-                    splitContainer1.Panel2.Controls.Clear();
+                    ClearPanel2();
                 }
             }
             else
             {
                 // now param_label and param_value
-                splitContainer1.Panel2.Controls.Clear();
+                ClearPanel2();
             }
         }
         #endregion

@@ -366,7 +366,9 @@ namespace commComponents
                             }
 
                             //Show message to the user about the objects which restrictions will be removed
-                            if (pm.ShowDialog() == DialogResult.No) return;
+                            DialogResult pmResult = pm.ShowDialog();
+                            pm.Dispose();
+                            if (pmResult == DialogResult.No) return;
 
                             foreach (object op in returnObjs)
                             {
@@ -440,7 +442,9 @@ namespace commComponents
                             }
 
                             //Show message to the user about the objects which restrictions will be removed
-                            if (pm.ShowDialog() == DialogResult.No) return;
+                            DialogResult pmResult = pm.ShowDialog();
+                            pm.Dispose();
+                            if (pmResult == DialogResult.No) return;
 
                             foreach (object op in returnObjs)
                             {

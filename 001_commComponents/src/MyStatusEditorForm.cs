@@ -411,7 +411,7 @@ namespace commComponents {
 		}
 		/// <summary>
 		/// Builds the entries okButton_Click parses: 'Make Pause|interval' only when the interval
-		/// parses as an integer, or the alias plus '|exit' when exit_opt is checked. '-----' and
+		/// parses as an integer, or the alias plus '|exit' when exit_opt is checked and an exit is chosen. '-----' and
 		/// empty items are never added.
 		/// </summary>
 		private void importClick(object sender, EventArgs e) {
@@ -430,7 +430,8 @@ namespace commComponents {
 						String el = al.SelectedItem.ToString();
 						if (cb.Checked) {
 							ComboBox cl = (ComboBox)splitContainer1.Panel2.Controls["exit_list"];
-							el += "|" + cl.SelectedItem.ToString();
+							if (cl.SelectedItem != null)
+								el += "|" + cl.SelectedItem.ToString();
 						}
 						sl.Items.Add(el);
 					}

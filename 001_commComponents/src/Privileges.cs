@@ -431,7 +431,7 @@ namespace commComponents
                         List<object> _sysObjs = searchObjByType(typeof(SysIntercomAccount), true);
                         foreach (SysIntercomAccount _intercomSys in _sysObjs)
                         {
-                            if (_intercomSys.index == int.Parse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user")))
+                            if (int.TryParse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user"), out tmpInt) && _intercomSys.index == tmpInt)
                             {
                                 _user.sys_pbx_user = _intercomSys;
                                 break;
@@ -502,7 +502,7 @@ namespace commComponents
                         List<object> _sysObjs = searchObjByType(typeof(SysIntercomAccount), true);
                         foreach (SysIntercomAccount _intercomSys in _sysObjs)
                         {
-                            if (_intercomSys.index == int.Parse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user")))
+                            if (int.TryParse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user"), out tmpInt) && _intercomSys.index == tmpInt)
                             {
                                 _group.sys_pbx_user = _intercomSys;
                                 break;
@@ -564,7 +564,7 @@ namespace commComponents
                             List<object> _sysObjs = searchObjByType(typeof(SysIntercomAccount), true);
                             foreach (SysIntercomAccount _intercomSys in _sysObjs)
                             {
-                                if (_intercomSys.index == int.Parse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user")))
+                                if (int.TryParse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user"), out tmpInt) && _intercomSys.index == tmpInt)
                                 {
                                     _User.sys_pbx_user = _intercomSys;
                                     break;
@@ -588,7 +588,7 @@ namespace commComponents
                             List<object> _sysObjs = searchObjByType(typeof(SysIntercomAccount), true);
                             foreach (SysIntercomAccount _intercomSys in _sysObjs)
                             {
-                                if (_intercomSys.index == int.Parse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user")))
+                                if (int.TryParse(((XmlElement)tmpXmlNode).GetAttribute("sys_pbx_user"), out tmpInt) && _intercomSys.index == tmpInt)
                                 {
                                     _Group.sys_pbx_user = _intercomSys;
                                     break;

@@ -108,6 +108,7 @@ public class CommComponentsTests {
         doc.LoadXml("<Project><Privileges/></Project>");
         var ann = new UserObj(3, "Ann");
         var bob = new UserObj(5, "Bob") { sound_on_click = true };
+        var carl = new UserObj(7, "Carl") { sip_client = true, register = true, use_sys_pbx = true };   // the system PBX, with no account chosen
         var staff = new GroupObj(0, "Staff") { full_screen = false, block_swipe = true, sip_client = true, register = true,
             sip_protocol = CommSipProtocolType.UDP, sip_ringtone = SipRingtone.Intercom2, sip_username = "staff", sip_pbx_ip = "10.0.0.9",
             sip_pbx_port = 5060, use_inactivity_timer = true, inactivity_interval = 900, inactivity_page = 4 };
@@ -116,12 +117,13 @@ public class CommComponentsTests {
         foreach (GroupObj g in new[] { staff }) {
             var e = doc.CreateElement("Group"); g.updateNode(ref e); doc.DocumentElement["Privileges"].AppendChild(e);
         }
-        foreach (UserObj u in new[] { ann, bob }) {
+        foreach (UserObj u in new[] { ann, bob, carl }) {
             var e = doc.CreateElement("User"); u.updateNode(ref e); doc.DocumentElement["Privileges"].AppendChild(e);
         }
 
-        var p = new PrivilegesObj();
+        var p = new PrivilegesObj { searchObjByType = (t, sys) => new List<object> { new SysIntercomAccount() } };
         p.init(doc.DocumentElement);
+        p.initPbxUsers();
         var read = p.groups.Single();
         Assert.Equal(0, read.getId());
         Assert.Equal("Staff", read.name);
@@ -141,6 +143,9 @@ public class CommComponentsTests {
         var bobRead = p.users.Single(u => u.name == "Bob");
         Assert.Null(bobRead.memberOf);
         Assert.True(bobRead.sound_on_click);
+        var carlRead = p.users.Single(u => u.name == "Carl");
+        Assert.True(carlRead.use_sys_pbx);
+        Assert.Null(carlRead.sys_pbx_user);
     }
 
     [Fact]

@@ -217,6 +217,7 @@ namespace commComponents
                 // ImageSize is read outside the try, so imageList must be assigned before the
                 // first row is painted.
                 Size size = _myImageList.ImageSize;
+                SolidBrush brush = new SolidBrush(e.ForeColor);
 
                 // Get the item to draw from the collection.
                 try
@@ -229,10 +230,10 @@ namespace commComponents
                             imageList.Draw(e.Graphics, rc.Left, rc.Top, errorItem.ImageIndex);
                             // Text is shifted one icon width right so it does not cover the icon
                             // drawn at the row's left edge.
-                            e.Graphics.DrawString(errorItem.Text, e.Font, new SolidBrush(e.ForeColor), rc.Left + size.Width, rc.Top);
+                            e.Graphics.DrawString(errorItem.Text, e.Font, brush, rc.Left + size.Width, rc.Top);
                         }
                         else
-                            e.Graphics.DrawString(errorItem.Text, e.Font, new SolidBrush(e.ForeColor), rc.Left, rc.Top);
+                            e.Graphics.DrawString(errorItem.Text, e.Font, brush, rc.Left, rc.Top);
                     }
                 }
                 catch
@@ -241,10 +242,14 @@ namespace commComponents
                     // In that case, use its ToString method.
                     if (e.Index != -1)
                     {
-                        e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), rc.Left, rc.Top);
+                        e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, brush, rc.Left, rc.Top);
                     }
                     else
-                        e.Graphics.DrawString(this.Text, e.Font, new SolidBrush(e.ForeColor), rc.Left, rc.Top);
+                        e.Graphics.DrawString(this.Text, e.Font, brush, rc.Left, rc.Top);
+                }
+                finally
+                {
+                    brush.Dispose();
                 }
                 // Raises the DrawItem event so any subscribers still run after the custom
                 // painting.

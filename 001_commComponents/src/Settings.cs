@@ -439,7 +439,7 @@ namespace commComponents
             client.Timeout = 120000; //2 minutes
             client.QueryString.Add(nvc);
 
-            Console.WriteLine("Uploading {0} to {1} ...", fileName, uriString);
+            Console.WriteLine("Uploading {0} to {1} ...", file, url);
 
             byte[] byteret = client.UploadFile(new Uri(url), file);
             String strret = System.Text.Encoding.UTF8.GetString(byteret);
@@ -460,6 +460,7 @@ namespace commComponents
                 {
                     return null;
                 }
+                Stream requestStream = null;
             try {
                     string boundary = "---------------------------" + DateTime.Now.Ticks.ToString("x");
                     byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
@@ -481,9 +482,10 @@ namespace commComponents
                     wr.SendChunked = true;
                     if (url.StartsWith("https")) {
                         ServicePointManager.SecurityProtocol = actual_security_protocol;        
+                        ServicePointManager.ServerCertificateValidationCallback -= new RemoteCertificateValidationCallback(delegateHttpSsl);
                         ServicePointManager.ServerCertificateValidationCallback += new RemoteCertificateValidationCallback(delegateHttpSsl);
                     }
-                    Stream requestStream = wr.GetRequestStream();
+                    requestStream = wr.GetRequestStream();
                     bool flag = true;
                     string format = "Content-Disposition: form-data; name=\"{0}\"\r\n\r\n{1}";
                     foreach (string key in nvc.Keys)
@@ -539,7 +541,8 @@ namespace commComponents
                         }
                         finally
                         {
-                            fileStream.Close();
+                            if (fileStream != null)
+                                fileStream.Close();
                         }
                     }
                     byte[] trailer = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
@@ -566,6 +569,10 @@ namespace commComponents
                     }
                     finally
                     {
+                        if (wresp != null)
+                        {
+                            wresp.Close();
+                        }
                         wr = null;
                     }
                     if (fileerror)
@@ -576,6 +583,10 @@ namespace commComponents
             }
             catch (Exception ex)
             {
+                if (requestStream != null)
+                {
+                    try { requestStream.Close(); } catch { }
+                }
                 if (ex.GetType() == typeof(WebException))
                 {
                     WebException ex2 = (WebException)ex;

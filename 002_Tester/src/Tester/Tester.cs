@@ -111,6 +111,7 @@ namespace Tester {
                     dirDataPlus += Path.DirectorySeparatorChar + "Calendario.swf";
                     FileInfo f = new FileInfo(dirDataPlus);
                     FileStream fs = f.OpenWrite();
+                    fs.SetLength(0);
                     Stream estraiFile = Asm.GetManifestResourceStream(resource);
                     byte[] b = new byte[4096];
                     // Copies the resource in 4096-byte chunks until Read returns 0 at the end of
@@ -134,6 +135,7 @@ namespace Tester {
                     dirDataPlus += Path.DirectorySeparatorChar + "ChartT.swf";
                     FileInfo f = new FileInfo(dirDataPlus);
                     FileStream fs = f.OpenWrite();
+                    fs.SetLength(0);
                     Stream estraiFile = Asm.GetManifestResourceStream(resource);
                     byte[] b = new byte[4096];
                     while (true) {
@@ -150,6 +152,7 @@ namespace Tester {
                     string dirDataPlus = Application.StartupPath + Path.DirectorySeparatorChar + "baseTester";
                     FileInfo f = new FileInfo(dirDataPlus);
                     FileStream fs = f.OpenWrite();
+                    fs.SetLength(0);
                     Stream estraiFile = Asm.GetManifestResourceStream(resource);
                     byte[] b = new byte[4096];
                     while (true) {

@@ -213,7 +213,7 @@ namespace UIComponents
             set {
                 this._name = value;
 
-                this.my_node.Attributes["label"].Value = this._name;
+                ((XmlElement)this.my_node).SetAttribute("label", this._name);
 
                 this.tr_node.Text = Resources.strings.Function_description + " - " + this.my_node.Attributes["label"].Value;
 
@@ -314,6 +314,8 @@ namespace UIComponents
 
                     ((XmlElement)this.my_node).SetAttribute("pin_code", value._index.ToString());
                 }
+                else
+                    ((XmlElement)this.my_node).RemoveAttribute("pin_code");
             }
         }
         [PropertyOrder(100)]

@@ -235,6 +235,7 @@ public class WidgetTests {
         commonDefs.privileges.users.Add(new UserObj(5, "U5"));
         var node = (XmlElement)page.ParentNode;
         node.SetAttribute("restrictions", "2,9|5");
+        node.SetAttribute("pin_code", "1");
         var f = Staged(new Function_class());
 
         f.init(node);
@@ -244,6 +245,8 @@ public class WidgetTests {
         Assert.Equal(new[] { 5 }, f.restrictions.users.Select(u => u.getId()));
         f.restrictions = f.restrictions;
         Assert.Equal("2|5", node.GetAttribute("restrictions"));
+        f.pin_code = null;   // the PIN taken off
+        Assert.False(node.HasAttribute("pin_code"));
         f.tr_node = new TreeNode();
         f.name = "Living";
         Assert.Equal("Living", node.GetAttribute("label"));

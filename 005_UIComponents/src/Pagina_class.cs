@@ -145,7 +145,7 @@ namespace UIComponents
             for (int k = 0; k < elem.Attributes.Count; k++)
             {
                 ret += elem.Attributes.Item(k).Name + "=\"";
-                ret += elem.Attributes.Item(k).Value + "\" ";
+                ret += System.Security.SecurityElement.Escape(elem.Attributes.Item(k).Value) + "\" ";
             }
             ret += "/>";
 
@@ -246,6 +246,8 @@ namespace UIComponents
                 _pin_code = value;
                 if (_pin_code != null)
                     ((XmlElement)my_node).SetAttribute("pin_code", value._index.ToString());
+                else
+                    ((XmlElement)my_node).RemoveAttribute("pin_code");
             }
         }
 

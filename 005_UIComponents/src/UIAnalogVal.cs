@@ -587,7 +587,7 @@ namespace UIComponents
                 _cmd_params = value;
                 if(_cmd_params != null) 
                 {
-                    (my_node as XmlElement).SetAttribute("cmd_params", System.Text.Encoding.ASCII.GetString(Encoding.Default.GetBytes(_cmd_params)));
+                    (my_node as XmlElement).SetAttribute("cmd_params", _cmd_params);
                 }
             }
         }
@@ -953,7 +953,7 @@ namespace UIComponents
             {
                 return true;
             }
-            else if (_use_pop_up)
+            else if (_use_pop_up && (value_send_group != null))
             {
                 if (value_send_group.hasKNXGroup(knxGroup))
                 {

@@ -132,9 +132,12 @@ namespace UIComponents {
         public UICameraModel model {
             get { return _model; }
             set {
+                if (_model == UICameraModel.TCS_gateway)
+                    _extport = 80;
                 _model = value;
                 (my_node as XmlElement).SetAttribute("model", ((int)value).ToString());
                  // set default values
+                _locport = 80;
                 switch (_model) {
                     case UICameraModel.Axis_JPG: {
                         _path_to_img = "axis-cgi/jpg/image.cgi";

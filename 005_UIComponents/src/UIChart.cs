@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Reflection;
 using System.ComponentModel;
+using System.Runtime.Serialization;
 using commComponents;
 using commComponents.GlobalizedPropertyGrid;
 using commComponents.CustomAttributes;
@@ -273,6 +274,20 @@ namespace UIComponents
 
         private bool _custom_range;
         private double _y_min, _y_max, _y_step;
+        [JsonIgnore]
+        private bool _deserializing;
+
+        [OnDeserializing]
+        private void OnDeserializingAxis(StreamingContext context)
+        {
+            _deserializing = true;
+        }
+
+        [OnDeserialized]
+        private void OnDeserializedAxis(StreamingContext context)
+        {
+            _deserializing = false;
+        }
         
         public UIChartAxis() : base()
         {
@@ -459,7 +474,7 @@ namespace UIComponents
             get { return _y_max; }
             set
             {
-                if (_y_min > value)
+                if (!_deserializing && _y_min > value)
                     throw new System.FormatException();
                     else
                 _y_max = value;

@@ -274,11 +274,12 @@ public class WidgetTests {
     }
 
     [Fact]
-    public void ChartSeriesSurviveTheCloneTheirEditorWorksOn() {
+    public void ChartSeriesAndAxesSurviveTheCloneTheirEditorsWorkOn() {
         Sys(typeof(SysDatabase), "", "<DBVariable index='0' db_id='v1' name='Temp'/>");
         var chart = (UIChart)Widget(typeof(UIChart));
         var node = Element("udt_chart", "");
-        node.InnerXml = "<Series><Serie index='0' label='T' line_color='1,2,3' show_dp='1' database_index='9' db_id='v1'/></Series>";
+        node.InnerXml = "<Series><Serie index='0' label='T' line_color='1,2,3' show_dp='1' database_index='9' db_id='v1'/></Series>" +
+            "<Y_axis_list><Axis index='0' label='Cold' custom_range='1' y_max='-5' y_min='-20'/></Y_axis_list>";
         chart.init(node, 3, 2);
         var serie = chart.series.Single();
 
@@ -293,5 +294,8 @@ public class WidgetTests {
         copy.updateNode(ref e);
 
         Assert.Equal(((XmlElement)node.FirstChild.FirstChild).OuterXml, e.OuterXml);
+        var axis = UIflashObj.Clone(chart.y_axis.Single());   // a range below zero
+        Assert.Equal(-20, axis.y_min);
+        Assert.Equal(-5, axis.y_max);
     }
 }

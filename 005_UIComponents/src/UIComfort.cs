@@ -677,7 +677,7 @@ namespace UIComponents
         {
             if (actual_temp_group.hasKNXGroup(knxGroup))
                 return true;
-            if (setpoint_temp_group.hasKNXGroup(knxGroup))
+            if (setpoint_temp_group != null && setpoint_temp_group.hasKNXGroup(knxGroup))
                 return true;
             if (setpoint_temp_fb_group.hasKNXGroup(knxGroup))
                 return true;

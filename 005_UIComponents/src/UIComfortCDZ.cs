@@ -199,6 +199,10 @@ namespace UIComponents
             get { return _m_cdz_controller; }
             set
             {
+                if (value != _m_cdz_controller)
+                {
+                    cdzDevice = null;
+                }
                 _m_cdz_controller = value;
 
                 // aggiorna attributo in xml

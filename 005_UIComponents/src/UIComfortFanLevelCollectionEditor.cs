@@ -90,6 +90,7 @@ namespace UIComponents
                     parameters.AppendChild(el);
                 }
             }
+            editor.Dispose();
             UndoRedoManager.Instance().restoreStackCondition();
             return value;
         }

@@ -95,7 +95,7 @@ namespace UIComponents
             return base.CanConvertFrom(context, sourceType);
         }
         /// <summary>
-        /// Looks names up in m_list as left by the last GetStandardValues call.
+        /// Looks names up in m_list, refreshed from the owner's database when a context is given.
         /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
@@ -110,6 +110,8 @@ namespace UIComponents
                         return null;
                     }
                     //find the variable by name
+                    if (context != null && context.Instance != null)
+                        GetStandardValues(context);
                     foreach (SysDBVariable h in m_list)
                     {
                         // Exact, case-sensitive comparison; with duplicate names the first

@@ -83,6 +83,9 @@ namespace UIComponents {
                 ((XmlElement)my_node).SetAttribute("data_type", val);
                 proxy_call.Invoke("TO_UI_setObjAttribute", new object[] { "data_type", val });
                 UpdateStatesCollection();
+                if (_states.Count > 0) {
+                    visu_state = _states[0];
+                }
             }
         }
 

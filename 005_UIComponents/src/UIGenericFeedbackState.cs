@@ -198,7 +198,7 @@ namespace UIComponents
       if (node.Attributes["text_color"] != null)
         _text_color = new MyColor(node.Attributes["text_color"].Value);
       else
-        _text_color = new MyColor("20,74,129");
+        _text_color = new MyColor("255,255,255");
       if (_parent.gr_type == UIGenericFeedbackGrType.Graphic)
       {
         if (node.Attributes["icon"] != null)

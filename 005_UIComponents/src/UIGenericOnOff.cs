@@ -162,9 +162,9 @@ namespace UIComponents
 
         public override bool HasKNXGroup(string knxGroup)
         {
-            if (_on_off_group.hasKNXGroup(knxGroup))
+            if (_on_off_group != null && _on_off_group.hasKNXGroup(knxGroup))
                 return true;
-            if (_on_off_fb_group.hasKNXGroup(knxGroup))
+            if (_on_off_fb_group != null && _on_off_fb_group.hasKNXGroup(knxGroup))
                 return true;
             return false;
         }

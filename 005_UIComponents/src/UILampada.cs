@@ -207,11 +207,11 @@ namespace UIComponents
 
         public override bool HasKNXGroup(string knxGroup)
         {
-            if (_on_off_fb_group.hasKNXGroup(knxGroup)) return true;
+            if (_on_off_fb_group != null && _on_off_fb_group.hasKNXGroup(knxGroup)) return true;
 
             //feedback di ON/OFF root
             if (_acctype != UILampadaAccType.sendSpecificValueP && _acctype != UILampadaAccType.sendSpecificValueR && _acctype != UILampadaAccType.sendSpecificValueP_R)
-                if (_on_off_group.hasKNXGroup(knxGroup)) return true;
+                if (_on_off_group != null && _on_off_group.hasKNXGroup(knxGroup)) return true;
             //feedback di valore
             if (_acctype == UILampadaAccType.dimm)
                 if (_value_fb_group.hasKNXGroup(knxGroup)) return true;

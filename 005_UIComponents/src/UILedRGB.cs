@@ -78,7 +78,7 @@ namespace UIComponents
             BrowsableAttribute attr2 = (BrowsableAttribute)pDes2.Attributes[typeof(BrowsableAttribute)];
             FieldInfo fld2 = attr2.GetType().GetField(commComponents.Utilities.BrowsableField, BindingFlags.Instance | BindingFlags.NonPublic);
             fld2.SetValue(attr2, true);
-            _vis_state = UILampadaVisualState.st_off;
+            vis_state = UILampadaVisualState.st_off;
             UpdatePropertyGridVisibleItems();
         }
 

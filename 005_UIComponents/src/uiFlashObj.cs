@@ -564,10 +564,12 @@ namespace UIComponents
             get { return _pin_code; }
             set
             {
-                // Only a non-null pin writes its _index to the XML.
+                // A pin writes its _index to the XML; no pin removes the attribute.
                 _pin_code = value;
                 if (_pin_code != null)
                     ((XmlElement)my_node).SetAttribute("pin_code", value._index.ToString());
+                else
+                    ((XmlElement)my_node).RemoveAttribute("pin_code");
             }
         }
 

@@ -12,7 +12,7 @@ namespace PulsarWeb
         private string _from;
         private string _subject;
         private string _body;
-        private string[] _textArray;
+        private string[] _attachments;
 
         public string destination
         {
@@ -40,8 +40,8 @@ namespace PulsarWeb
 
         public string []textArray
         {
-            get { return _textArray; }
-            set { _textArray = value; }
+            get { return _attachments; }
+            set { _attachments = value; }
         }
 
         // The relay host comes from the "smtp_server" application setting (the port is always 25).
@@ -57,21 +57,21 @@ namespace PulsarWeb
             last_sending_time = DateTime.MinValue;
         }
 
-        public EMail(string dest, string from, string subject, string body, string[] textArray1)
+        public EMail(string dest, string from, string subject, string body, string[] attachments)
         {
             last_sending_time = DateTime.MinValue;
             this._dest = dest;
             this._from = from;
             this._subject = subject;
             this._body = body;
-            this._textArray = textArray1;
+            this._attachments = attachments;
         }
 
         public bool send()
         {
             if(DateTime.Now.CompareTo(last_sending_time.AddMinutes(inter_mail_min_time))>0)
             {
-                if (i_send_email(_dest, _from, _subject, _body, _textArray))
+                if (i_send_email(_dest, _from, _subject, _body, _attachments))
                 {
                     last_sending_time = DateTime.Now;
                     return true;
@@ -81,7 +81,7 @@ namespace PulsarWeb
             return false;
         }
 
-        public bool i_send_email(string dest, string from, string subject, string body, string[] textArray1)
+        public bool i_send_email(string dest, string from, string subject, string body, string[] attachments)
         {
             try
             {
@@ -109,9 +109,9 @@ namespace PulsarWeb
                 message.Subject = subject;
                 message.Body = body;
 
-                if (textArray1 != null)
+                if (attachments != null)
                 {
-                    foreach (string fileName in textArray1)
+                    foreach (string fileName in attachments)
                     {
                         MailAttachment attachment = new MailAttachment(fileName);
                         message.Attachments.Add(attachment);

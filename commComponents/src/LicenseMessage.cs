@@ -103,11 +103,11 @@ namespace commComponents
             this.Controls.Add(this.noBtn);
             this.Name = "LicenseMessage";
             this.ShowIcon = false;
-            this.SizeChanged += new System.EventHandler(this.ExportMessage_SizeChanged);
+            this.SizeChanged += new System.EventHandler(this.LicenseMessage_SizeChanged);
             this.ResumeLayout(false);
         }
         #endregion
-        private void ExportMessage_SizeChanged(object sender, EventArgs e)
+        private void LicenseMessage_SizeChanged(object sender, EventArgs e)
         {
             list.Width = this.Width - 40;
             // Without a label, only 100 px of height is kept free; a 930×400 form gives an 890×300

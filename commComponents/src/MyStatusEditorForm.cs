@@ -130,7 +130,7 @@ namespace commComponents {
 			this.Controls.Add(this.label1);
 			this.Name = "MyCommandParamEditorForm";
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
-			this.Resize += new System.EventHandler(this.MyCommandParamEditorForm_Resize);
+			this.Resize += new System.EventHandler(this.MyStatusEditorForm_Resize);
 			this.splitContainer1.Panel1.ResumeLayout(false);
 			this.splitContainer1.ResumeLayout(false);
 			this.ResumeLayout(false);
@@ -395,8 +395,8 @@ namespace commComponents {
 		/// </summary>
 		private void alias_listSelectedChanged(object sender, EventArgs e) {
 			if (splitContainer1.Panel2.Controls["alias_list"] != null) {
-				ListBox cb = (ListBox)splitContainer1.Panel2.Controls["alias_list"];
-				if (cb.SelectedItem.ToString() == "Make Pause") {
+				ListBox al = (ListBox)splitContainer1.Panel2.Controls["alias_list"];
+				if (al.SelectedItem.ToString() == "Make Pause") {
 					((Label)splitContainer1.Panel2.Controls["l_interval"]).Visible = true;
 					((TextBox)splitContainer1.Panel2.Controls["interval"]).Text = "";
 					((TextBox)splitContainer1.Panel2.Controls["interval"]).Visible = true;
@@ -485,7 +485,7 @@ namespace commComponents {
 		}
 
 		#region Draw Parameters
-		private void MyCommandParamEditorForm_Resize(object sender, EventArgs e) {
+		private void MyStatusEditorForm_Resize(object sender, EventArgs e) {
 			DrawProperties(false);
 		}
 		private void DrawProperties(bool update_values) {

@@ -116,12 +116,12 @@ namespace commComponents
             this.Controls.Add(this.noBtn);
             this.Name = "PrivilegesMessage";
             this.ShowIcon = false;
-            this.SizeChanged += new System.EventHandler(this.ExportMessage_SizeChanged);
+            this.SizeChanged += new System.EventHandler(this.PrivilegesMessage_SizeChanged);
             this.ResumeLayout(false);
         }
         #endregion
 
-        private void ExportMessage_SizeChanged(object sender, EventArgs e)
+        private void PrivilegesMessage_SizeChanged(object sender, EventArgs e)
         {
             // Keeps 40 px of width and 130 px of height for the label and buttons; a 520×400 form
             // gives a 480×270 list.

@@ -454,9 +454,9 @@ namespace commComponents
        
         public string HttpUploadFile(string url, string file, string paramName, string contentType, NameValueCollection nvc)
         {
-            int pp = 0;
+            int attempt = 0;
             while (true) {
-                if (pp > 1)
+                if (attempt > 1)
                 {
                     return null;
                 }
@@ -466,7 +466,7 @@ namespace commComponents
                     byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
                     byte[] lastboundarybytes = System.Text.Encoding.ASCII.GetBytes("--" + boundary + "\r\n");
 
-                    DateTime str = DateTime.MinValue;
+                    DateTime start_time = DateTime.MinValue;
 
                     HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
                     wr.Method = "POST";
@@ -518,7 +518,7 @@ namespace commComponents
                             fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
                             FileInfo fileInfo = new FileInfo(file);
                             long totalbytes = fileInfo.Length;
-                            str = System.DateTime.Now;
+                            start_time = System.DateTime.Now;
                             byte[] buffer = new byte[4096];
                             long readedbytes = 0;
                             int bytesRead = 0;
@@ -526,7 +526,7 @@ namespace commComponents
                             {
                                 requestStream.Write(buffer, 0, bytesRead);
                                 readedbytes += bytesRead;
-                                TimeSpan time = DateTime.Now - str;
+                                TimeSpan time = DateTime.Now - start_time;
                                 double bps = readedbytes / time.TotalMilliseconds;
                                 double _rt = (totalbytes - readedbytes) / bps / 1000;
                                 TimeSpan remaining_ts = new TimeSpan(0, 0, 0, (int)_rt);
@@ -601,7 +601,7 @@ namespace commComponents
                         {
                             actual_security_protocol = SecurityProtocolType.Tls;
                         }
-                        pp++;
+                        attempt++;
                         continue;
                     }
                 }

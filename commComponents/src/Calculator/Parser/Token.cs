@@ -46,7 +46,7 @@ namespace commComponents.Calculator.Parser
 
         public IEnumerator<TokenItem> GetEnumerator()
         {
-            return new TokemItemsEnumerator(this.items);
+            return new TokenItemsEnumerator(this.items);
         }
 
         #endregion
@@ -55,18 +55,18 @@ namespace commComponents.Calculator.Parser
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return new TokemItemsEnumerator(this.items);
+            return new TokenItemsEnumerator(this.items);
         }
 
         #endregion
     }
 
-    public class TokemItemsEnumerator : IEnumerator<TokenItem>
+    public class TokenItemsEnumerator : IEnumerator<TokenItem>
     {
         List<TokenItem> items;
         int location;
 
-        public TokemItemsEnumerator(List<TokenItem> Items)
+        public TokenItemsEnumerator(List<TokenItem> Items)
         {
             this.items = Items;
             location = -1;

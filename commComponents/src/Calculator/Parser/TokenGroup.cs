@@ -51,7 +51,7 @@ namespace commComponents.Calculator.Parser
         {
             string result = "";
             string errorMessage = "";
-            bool bValid = false;
+            bool anyFailed = false;
             //We iterate throug all tokens
             foreach (Token tk in tokens)
             {
@@ -73,10 +73,10 @@ namespace commComponents.Calculator.Parser
                 if (!ev.Evaluate(out result, out errorMessage))
                 {
                     tk.LastErrorMessage = errorMessage;
-                    bValid = true;
+                    anyFailed = true;
                 }
             }
-            return bValid;
+            return anyFailed;
         }
 
     }

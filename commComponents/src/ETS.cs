@@ -399,7 +399,7 @@ namespace commComponents
 					// Widths are derived from the checkbox with a floor of 200. For example, with
 					// use_int 150 wide: 200 for the text box, 220 for the panel and 230 for the OK
 					// button's x, and the minimum form width is 230 + ok_btn.Width + 10.
-					int tempwidth_useint = (int)Math.Max(200, use_int.Width);
+					int tempwidth_useint = Math.Max(200, use_int.Width);
 					int tempwidth = tempwidth_useint + 20;
 					int tempwidth_panel = tempwidth + 10;
 
@@ -421,8 +421,7 @@ namespace commComponents
 			else
 			{
 				FormBorderStyle = FormBorderStyle.SizableToolWindow;
-				int createdwidth_border = SystemInformation.BorderSize.Width;
-				int createdwidth_useint = (int)Math.Max(200, use_int.Width);
+				int createdwidth_useint = Math.Max(200, use_int.Width);
 				int createdwidth = createdwidth_useint + 20;
 				// The tree takes the left 292 pixels and the panels start at x = 298. With
 				// createdwidth 220 the form is 300 - 2 + 220 + 10 = 528 wide.

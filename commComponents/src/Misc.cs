@@ -197,8 +197,7 @@ namespace commComponents
 		{
 			if (!(value is System.String)) return base.ConvertFrom(context, culture, value);
 
-			string v = Convert.ToString(value);
-			return v;
+			return Convert.ToString(value);
 		}
 
         /// <summary>
@@ -304,8 +303,7 @@ namespace commComponents
         {
             if (!(value is System.String)) return base.ConvertFrom(context, culture, value);
 
-            string v = Convert.ToString(value);
-            return v;
+            return Convert.ToString(value);
         }
         /// <summary>
         /// ConvertTo

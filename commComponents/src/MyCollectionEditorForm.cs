@@ -444,8 +444,7 @@ namespace commComponents
 			setObjRefreshDelegate(obj, this.propEditorRefresh);
 			setObjIndex(obj, getNextAvailableIndex());
 			setObjParent(obj, parent_obj);
-			int tmp = this.treeView1.Nodes.Count;
-			TreeNode node = new TreeNode((tmp+1).ToString() + "-" + getText(obj));
+			TreeNode node = new TreeNode((this.treeView1.Nodes.Count+1).ToString() + "-" + getText(obj));
 			node.Tag = obj;
 			this.treeView1.Nodes.Add(node);
 		}
@@ -788,8 +787,7 @@ namespace commComponents
                                 if (aft_sys_load != default(MethodInfo))
                                     aft_sys_load.Invoke(obj, null);
 
-                                int tmp = this.treeView1.Nodes.Count;
-                                TreeNode n = new TreeNode((tmp + 1).ToString() + "-" + getText(obj));
+                                TreeNode n = new TreeNode((this.treeView1.Nodes.Count + 1).ToString() + "-" + getText(obj));
                                 n.Tag = obj;
                                 this.treeView1.Nodes.Add(n);
                             }

@@ -602,7 +602,7 @@ namespace commComponents
             int max_index = -1, obj_index;
             foreach (TreeNode tn in treeView1.Nodes)
             {
-                obj_index = getObjIndex((Object)tn.Tag);
+                obj_index = getObjIndex(tn.Tag);
                 if (obj_index > max_index)
                     max_index = obj_index;
 

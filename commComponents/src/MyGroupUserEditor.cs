@@ -345,7 +345,7 @@ namespace commComponents
                     if (privileges.checkRestrictedObjects_Del != null)
                     {
                         //Checks for all the objects which depend on the group to be removed
-                        List<object> returnObjs = (List<object>)privileges.checkRestrictedObjects_Del(
+                        List<object> returnObjs = privileges.checkRestrictedObjects_Del(
                             (GroupObj)usersTree.SelectedNode.Tag);
                         if (returnObjs != null && returnObjs.Count > 0)
                         {
@@ -421,7 +421,7 @@ namespace commComponents
                     if (privileges.checkRestrictedObjects_Del != null)
                     {
                         //Checks for all the objects which depend on the user to be removed
-                        List<object> returnObjs = (List<object>)privileges.checkRestrictedObjects_Del(
+                        List<object> returnObjs = privileges.checkRestrictedObjects_Del(
                             (UserObj)usersTree.SelectedNode.Tag);
                         if (returnObjs != null && returnObjs.Count > 0)
                         {

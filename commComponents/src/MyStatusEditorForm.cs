@@ -489,7 +489,6 @@ namespace commComponents {
 			DrawProperties(false);
 		}
 		private void DrawProperties(bool update_values) {
-			Hashtable values = new Hashtable();
 			if (treeView1.SelectedNode != null) {
 				if (treeView1.SelectedNode.Parent != null) {
 					GenericStatusDesc gsd = (GenericStatusDesc)treeView1.SelectedNode.Tag;

@@ -442,9 +442,7 @@ namespace commComponents
             Console.WriteLine("Uploading {0} to {1} ...", file, url);
 
             byte[] byteret = client.UploadFile(new Uri(url), file);
-            String strret = System.Text.Encoding.UTF8.GetString(byteret);
-
-            return strret;
+            return System.Text.Encoding.UTF8.GetString(byteret);
         }
 
         private bool delegateHttpSsl(object src, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)

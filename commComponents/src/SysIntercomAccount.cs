@@ -104,7 +104,7 @@ namespace commComponents
             }
             get
             {
-                return _name as String;
+                return _name;
             }
         }
 
@@ -131,11 +131,11 @@ namespace commComponents
         {
             set
             {
-                _username = value as String;
+                _username = value;
             }
             get
             {
-                return _username as String;
+                return _username;
             }
         }
         [Browsable(true)]
@@ -144,11 +144,11 @@ namespace commComponents
         {
             set
             {
-                _password = value as String;
+                _password = value;
             }
             get
             {
-                return _password as String;
+                return _password;
             }
         }
 

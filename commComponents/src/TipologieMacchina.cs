@@ -206,7 +206,7 @@ namespace commComponents {
 						res.addresses.Add(attr_value);
 					}
 				}
-				return (Object)res;
+				return res;
 			}
 			return base.ConvertFrom(context, culture, value);
 		}

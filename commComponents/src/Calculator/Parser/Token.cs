@@ -39,7 +39,7 @@ namespace commComponents.Calculator.Parser
 
         public TokenItem this[Int32 index]
         {
-            get { return (TokenItem)items[index]; }
+            get { return items[index]; }
         }
 
         #region IEnumerable<TokenItem> Members

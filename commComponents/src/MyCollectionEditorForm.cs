@@ -185,10 +185,10 @@ namespace commComponents
         /// <returns></returns>
 		protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)
 		{
-			// Tab steps forward. The combination below steps backward; every other key falls
+			// Tab steps forward and Shift+Tab steps backward; every other key falls
 			// through to the default handling at the end.
 			bool forward = keyData == Keys.Tab;
-            bool back = keyData == (Keys.Shift | Keys.LButton | Keys.Back);
+            bool back = keyData == (Keys.Shift | Keys.Tab);
 
 			// look for TAB key
 			if (forward) 
@@ -236,7 +236,7 @@ namespace commComponents
                         return false;
                 }
 			}
-            // look for (shift)BACKSPACE key 
+            // look for SHIFT+TAB key 
             else if (back)
             {
                 if (propertyGrid.ContainsFocus)

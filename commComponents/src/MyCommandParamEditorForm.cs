@@ -327,7 +327,7 @@ namespace commComponents
                 // Resource lookup in the assembly that defines the parent's type. Only the
                 // numbered-group branch below reads from it.
                 rec = new System.Resources.ResourceManager("sysComponents.Resources.SysComp", c.parent.GetType().Assembly);
-                if (c.group == 0)
+                if (c.group == commonDefs.SYSTEM_GROUP)
                 {
                     for (i = 0; i < treeView1.Nodes.Count; i++)
                     {

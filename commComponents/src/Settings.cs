@@ -592,8 +592,7 @@ namespace commComponents
                     {
                         if (actual_security_protocol == SecurityProtocolType.Tls)
                         {
-                            // TLS 1.1 (768) and TLS 1.2 (3072)
-                            actual_security_protocol = (SecurityProtocolType)(768 | 3072);
+                            actual_security_protocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                         }
                         else
                         {

@@ -77,7 +77,7 @@ namespace commComponents.Calculator
                 }
                 else
                 {
-                    m.Result = (System.IntPtr)0;
+                    m.Result = System.IntPtr.Zero;
                 }
             }
             else

@@ -123,7 +123,7 @@ namespace PulsarCfg
             }
 
             this.Text = applName;
-            this.propertyGrid1.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.Form2_MouseMove);
+            this.propertyGrid1.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseMove);
 
             StatusBarPanel panel = new StatusBarPanel();
             panel.Text = MyResources.BottomPanel_server_not_running;
@@ -339,48 +339,48 @@ namespace PulsarCfg
         #region callbacks per oggetti interfaccia
         public List<object> getObjectsInProjectsOfType(Type type, bool in_sys)
         {
-            List<object> dummy = new List<object>();
+            List<object> found = new List<object>();
             if (type != null)
             {
                 if (type == typeof(SysIntercomAccount))
                 {
-                    searchObjectsInProjectIteration(ref dummy, typeof(SysPBX), this.sysNode);
-                    if (dummy != null && dummy.Count > 0)
+                    searchObjectsInProjectIteration(ref found, typeof(SysPBX), this.sysNode);
+                    if (found != null && found.Count > 0)
                     {
-                        List<SysIntercomAccount> users = ((SysPBX)dummy[0]).users;
-                        dummy = new List<object>();
+                        List<SysIntercomAccount> users = ((SysPBX)found[0]).users;
+                        found = new List<object>();
                         foreach (SysIntercomAccount sia in users)
                         {
-                            dummy.Add(sia);
+                            found.Add(sia);
                         }
                     }
                 }
                 else if (type == typeof(SysIntercomDevice))
                 {
-                    searchObjectsInProjectIteration(ref dummy, typeof(SysPBX), this.sysNode);
-                    if (dummy != null && dummy.Count > 0)
+                    searchObjectsInProjectIteration(ref found, typeof(SysPBX), this.sysNode);
+                    if (found != null && found.Count > 0)
                     {
-                        List<SysIntercomDevice> devices=((SysPBX)dummy[0]).devices;
-                        dummy = new List<object>();
+                        List<SysIntercomDevice> devices=((SysPBX)found[0]).devices;
+                        found = new List<object>();
                         foreach (SysIntercomDevice sic in devices)
                         {
-                            dummy.Add(sic);
+                            found.Add(sic);
                         }
                     }
                 }
                 else
                 {
-                    searchObjectsInProjectIteration(ref dummy, type, this.sysNode);
+                    searchObjectsInProjectIteration(ref found, type, this.sysNode);
                 }
             }
-            return dummy;
+            return found;
         }
 
-        private void searchObjectsInProjectIteration(ref List<object> msys_m_list, Type type, TreeNode node)
+        private void searchObjectsInProjectIteration(ref List<object> found, Type type, TreeNode node)
         {
             if (node.Tag!=null && node.Tag.GetType() == type)
             {
-                msys_m_list.Add(node.Tag);
+                found.Add(node.Tag);
                 
             }
 
@@ -388,12 +388,12 @@ namespace PulsarCfg
             {
                 if (tn.Tag != null && tn.Tag.GetType() == type)
                 {
-                    msys_m_list.Add(tn.Tag);
+                    found.Add(tn.Tag);
                 }
 
                 if (tn.Nodes.Count > 0)
                 {
-                    searchObjectsInProjectIteration(ref msys_m_list, type, tn);
+                    searchObjectsInProjectIteration(ref found, type, tn);
                 }
             }
         }
@@ -513,33 +513,33 @@ namespace PulsarCfg
                             if (this.availableSysTypes.ContainsKey(subXmlNode.Name))
                             {
                                 object[] my_Sys_data = (object[])this.availableSysTypes[subXmlNode.Name];
-                                TreeNode dummy = null;
-                                TreeNode group_dummy = null;
+                                TreeNode subGrp_node = null;
+                                TreeNode grp_node = null;
                                 if (!this.available_sysNode_subgroups.ContainsKey(subXmlNode.Name))
                                 {
-                                    dummy = new TreeNode();
-                                    dummy.Name = my_Sys_data[2].ToString() + "_grouping";
-                                    dummy.ImageIndex = this.treeViewIcons.Images.IndexOfKey(((Type)my_Sys_data[0]).FullName);
-                                    dummy.SelectedImageIndex = dummy.ImageIndex;
-                                    dummy.Text = my_Sys_data[1].ToString();
-                                    this.available_sysNode_subgroups.Add(subXmlNode.Name, dummy);
+                                    subGrp_node = new TreeNode();
+                                    subGrp_node.Name = my_Sys_data[2].ToString() + "_grouping";
+                                    subGrp_node.ImageIndex = this.treeViewIcons.Images.IndexOfKey(((Type)my_Sys_data[0]).FullName);
+                                    subGrp_node.SelectedImageIndex = subGrp_node.ImageIndex;
+                                    subGrp_node.Text = my_Sys_data[1].ToString();
+                                    this.available_sysNode_subgroups.Add(subXmlNode.Name, subGrp_node);
                                 }
                                 else
                                 {
-                                    dummy = (TreeNode)this.available_sysNode_subgroups[subXmlNode.Name];
+                                    subGrp_node = (TreeNode)this.available_sysNode_subgroups[subXmlNode.Name];
                                 }
                                 if (!this.sysNode.Nodes.ContainsKey(my_Sys_data[2].ToString()))
                                 {
-                                    group_dummy = new TreeNode();
-                                    group_dummy.Name = my_Sys_data[2].ToString();
-                                    group_dummy.ImageIndex = this.treeViewIcons.Images.IndexOfKey(my_Sys_data[4] + "_img");
-                                    group_dummy.SelectedImageIndex = group_dummy.ImageIndex;
-                                    group_dummy.Text = my_Sys_data[3].ToString();
-                                    this.sysNode.Nodes.Add(group_dummy);
+                                    grp_node = new TreeNode();
+                                    grp_node.Name = my_Sys_data[2].ToString();
+                                    grp_node.ImageIndex = this.treeViewIcons.Images.IndexOfKey(my_Sys_data[4] + "_img");
+                                    grp_node.SelectedImageIndex = grp_node.ImageIndex;
+                                    grp_node.Text = my_Sys_data[3].ToString();
+                                    this.sysNode.Nodes.Add(grp_node);
                                 }
                                 else
                                 {
-                                    group_dummy = this.sysNode.Nodes.Find(my_Sys_data[2].ToString(), false)[0];
+                                    grp_node = this.sysNode.Nodes.Find(my_Sys_data[2].ToString(), false)[0];
                                 }
                                 new_obj = (SysGenericObj)GetNewObject((Type)my_Sys_data[0]);
                                 string labelRes = ((XmlElement)subXmlNode).GetAttribute("label");
@@ -558,28 +558,28 @@ namespace PulsarCfg
                                 new_obj.init(subXmlNode, currentDir);
                                 
                                 subTreeNode.Tag = new_obj;
-                                if (dummy.Nodes.Count == 0)
+                                if (subGrp_node.Nodes.Count == 0)
                                 {
-                                    if (dummy.Tag == null)
+                                    if (subGrp_node.Tag == null)
                                     {
-                                        dummy.Tag = subTreeNode;
-                                        group_dummy.Nodes.Add(subTreeNode);
+                                        subGrp_node.Tag = subTreeNode;
+                                        grp_node.Nodes.Add(subTreeNode);
                                     }
                                     else
                                     {
-                                        group_dummy.Nodes.Remove((TreeNode)dummy.Tag);
-                                        dummy.Nodes.Add((TreeNode)dummy.Tag);
-                                        dummy.Tag = null;
-                                        dummy.Nodes.Add(subTreeNode);
-                                        group_dummy.Nodes.Add(dummy);
+                                        grp_node.Nodes.Remove((TreeNode)subGrp_node.Tag);
+                                        subGrp_node.Nodes.Add((TreeNode)subGrp_node.Tag);
+                                        subGrp_node.Tag = null;
+                                        subGrp_node.Nodes.Add(subTreeNode);
+                                        grp_node.Nodes.Add(subGrp_node);
                                     }
                                 }
                                 else
                                 {
-                                    dummy.Nodes.Add(subTreeNode);
+                                    subGrp_node.Nodes.Add(subTreeNode);
                                 }
-                                dummy.Collapse();
-                                group_dummy.Expand();
+                                subGrp_node.Collapse();
+                                grp_node.Expand();
 
                                 if (new_obj is SysPBX && commonDefs.privileges != null)
                                 {

@@ -220,9 +220,9 @@ namespace PulsarCfg {
 			// items at (group 2, priority 1) and (group 1, priority 5), the second moves first, so
 			// the order is by group, then priority. Every Tag is a UIComponentPriority here
 			// because the menu was just cleared.
-			bool sorted = false;
+			bool moved = false;
 			do {
-				sorted = false;
+				moved = false;
 				for(int i = 0; i < sysLevel0Add.Items.Count - 1; i++) {
 					UIComponentPriority prior1 = (UIComponentPriority)(sysLevel0Add.Items[i].Tag);
 					UIComponentPriority prior0 = (UIComponentPriority)(sysLevel0Add.Items[i + 1].Tag);
@@ -230,24 +230,24 @@ namespace PulsarCfg {
 					if(prior0.group < prior1.group) {
 						ToolStripMenuItem itemToMove = (ToolStripMenuItem)(sysLevel0Add.Items[i + 1]);
 						sysLevel0Add.Items.Insert(i, itemToMove);
-						sorted = true;
+						moved = true;
 						break;
 					} else if(prior0.group == prior1.group) {
 						if(prior0.priority < prior1.priority) {
 							ToolStripMenuItem itemToMove = (ToolStripMenuItem)(sysLevel0Add.Items[i + 1]);
 							sysLevel0Add.Items.Insert(i, itemToMove);
-							sorted = true;
+							moved = true;
 							break;
 						}
 					}
 				}
-			}while(sorted == true);
+			}while(moved == true);
 
 			// Inserts a separator wherever adjacent groups differ. A separator's Tag is null, so
 			// the null check skips any pair that already contains one, and the loop ends. For
 			// groups 1,1,2 a single separator lands after the second item.
 			do {
-				sorted = false;
+				moved = false;
 				for(int i = 0; i < sysLevel0Add.Items.Count - 1; i++) {
 					UIComponentPriority prior1 = (UIComponentPriority)(sysLevel0Add.Items[i].Tag);
 					UIComponentPriority prior0 = (UIComponentPriority)(sysLevel0Add.Items[i + 1].Tag);
@@ -255,12 +255,12 @@ namespace PulsarCfg {
 						if(prior0.group != prior1.group) {
 							ToolStripSeparator separetor = new ToolStripSeparator();
 							sysLevel0Add.Items.Insert(i + 1, separetor);
-							sorted = true;
+							moved = true;
 							break;
 						}
 					}
 				}
-			}while(sorted == true);
+			}while(moved == true);
 
 			this.sysLevel0Add.ResumeLayout();
 			this.sysLevel0Add.PerformLayout();
@@ -304,9 +304,9 @@ namespace PulsarCfg {
 				}
 			}
 
-			bool sorted = false;
+			bool moved = false;
 			do {
-				sorted = false;
+				moved = false;
 				for(int i = 0; i < addMenu2.Items.Count - 1; i++) {
 					UIComponentPriority prior1 = (UIComponentPriority)(addMenu2.Items[i].Tag);
 					UIComponentPriority prior0 = (UIComponentPriority)(addMenu2.Items[i + 1].Tag);
@@ -314,21 +314,21 @@ namespace PulsarCfg {
 					if(prior0.group < prior1.group) {
 						ToolStripMenuItem itemToMove = (ToolStripMenuItem)(addMenu2.Items[i + 1]);
 						addMenu2.Items.Insert(i, itemToMove);
-						sorted = true;
+						moved = true;
 						break;
 					} else if(prior0.group == prior1.group) {
 						if(prior0.priority < prior1.priority) {
 							ToolStripMenuItem itemToMove = (ToolStripMenuItem)(addMenu2.Items[i + 1]);
 							addMenu2.Items.Insert(i, itemToMove);
-							sorted = true;
+							moved = true;
 							break;
 						}
 					}
 				}
-			}while(sorted == true);
+			}while(moved == true);
 
 			do {
-				sorted = false;
+				moved = false;
 				for(int i = 0; i < addMenu2.Items.Count - 1; i++) {
 					UIComponentPriority prior1 = (UIComponentPriority)(addMenu2.Items[i].Tag);
 					UIComponentPriority prior0 = (UIComponentPriority)(addMenu2.Items[i + 1].Tag);
@@ -337,12 +337,12 @@ namespace PulsarCfg {
 						if(prior0.group != prior1.group) {
 							ToolStripSeparator separetor = new ToolStripSeparator();
 							addMenu2.Items.Insert(i + 1, separetor);
-							sorted = true;
+							moved = true;
 							break;
 						}
 					}
 				}
-			}while(sorted == true);
+			}while(moved == true);
 
 			// The trailing separator and the page item are added after both passes. The page
 			// item's Tag is a string, and casting it to UIComponentPriority inside the sort would
@@ -518,12 +518,10 @@ namespace PulsarCfg {
 					string[] splitted = e.FunctionCall.Arguments[2].ToString().Split(new char[] { '|' });
 					int instance = Convert.ToInt32(splitted[1]);
 
-					// Despite its name, functionnode is the page node returned by
-					// retrieveNodeForPageInFunction.
-					TreeNode functionnode = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
-					if(functionnode != null) {
+					TreeNode page_tr_node = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
+					if(page_tr_node != null) {
 
-						TreeNode _objToSel = functionnode.Nodes[(string)e.FunctionCall.Arguments[2]];
+						TreeNode _objToSel = page_tr_node.Nodes[(string)e.FunctionCall.Arguments[2]];
 						// Setting SelectedNode to the node already selected would not raise
 						// AfterSelect, so the grid is updated directly in that case.
 						if(treeView1.SelectedNode == _objToSel) {
@@ -550,24 +548,24 @@ namespace PulsarCfg {
 					splitted = e.FunctionCall.Arguments[2].ToString().Split(new char[] { '|' });
 					instance = Convert.ToInt32(splitted[1]);
 
-					functionnode = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
-					if(functionnode != null) {
+					page_tr_node = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
+					if(page_tr_node != null) {
 
 						// AfterSelect is detached so selecting the node does not run its handler.
 						// Page, function, object and grid are set here instead, and the handler is
 						// reattached afterwards.
 						treeView1.AfterSelect -= treeView1_AfterSelect;
 
-						TreeNode nodeToSelect = functionnode.Nodes[(string)e.FunctionCall.Arguments[2]];
+						TreeNode nodeToSelect = page_tr_node.Nodes[(string)e.FunctionCall.Arguments[2]];
 						if(nodeToSelect != null) {
 							if(treeView1.SelectedNode == nodeToSelect) {
 								propertyGrid1.SelectedObject = nodeToSelect.Tag;
 							} else {
 								treeView1.SelectedNode = nodeToSelect;
-								selected_page = (Pagina_class)functionnode.Tag;
+								selected_page = (Pagina_class)page_tr_node.Tag;
 								// The page node's parent is the function node, whose Tag is the
 								// Function_class.
-								selected_function = (Function_class)functionnode.Parent.Tag;
+								selected_function = (Function_class)page_tr_node.Parent.Tag;
 								selected_obj = (UIflashObj)nodeToSelect.Tag;
 								propertyGrid1.SelectedObject = nodeToSelect.Tag;
 							}
@@ -590,9 +588,9 @@ namespace PulsarCfg {
 					splitted = e.FunctionCall.Arguments[2].ToString().Split(new char[] { '|' });
 					instance = Convert.ToInt32(splitted[1]);
 
-					functionnode = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
-					if(functionnode != null) {
-						TreeNode nodeToSelect = functionnode.Nodes[(string)e.FunctionCall.Arguments[2]];
+					page_tr_node = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
+					if(page_tr_node != null) {
+						TreeNode nodeToSelect = page_tr_node.Nodes[(string)e.FunctionCall.Arguments[2]];
 						if(nodeToSelect != null && nodeToSelect.Tag != null) {
 							UIflashObj tmpObj = (UIflashObj)nodeToSelect.Tag;
 							// Adds to the multi-selection without duplicates; the deselect case
@@ -610,9 +608,9 @@ namespace PulsarCfg {
 					splitted = e.FunctionCall.Arguments[2].ToString().Split(new char[] { '|' });
 					instance = Convert.ToInt32(splitted[1]);
 
-					functionnode = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
-					if(functionnode != null) {
-						TreeNode nodeToSelect = functionnode.Nodes[(string)e.FunctionCall.Arguments[2]];
+					page_tr_node = retrieveNodeForPageInFunction(this.treeView1.Nodes[0].Nodes[f_index], pag_index);
+					if(page_tr_node != null) {
+						TreeNode nodeToSelect = page_tr_node.Nodes[(string)e.FunctionCall.Arguments[2]];
 						if(nodeToSelect != null && nodeToSelect.Tag != null) {
 							UIflashObj tmpObj = (UIflashObj)nodeToSelect.Tag;
 							if(this.selected_objs.Contains(tmpObj)) {

@@ -262,10 +262,10 @@ namespace PulsarCfg
 						page.Nodes.Remove(treeView1.SelectedNode);
 						treeView1.SelectedNode = obj_tn_new;
 						UIflashObj obj = (UIflashObj)obj_tn_new.Tag;
-						UIflashObj obj_index = (UIflashObj)objInCurrPos.Tag;
-						if(obj!=null && obj_index!=null) {
+						UIflashObj other_obj = (UIflashObj)objInCurrPos.Tag;
+						if(obj!=null && other_obj!=null) {
 							obj.tr_node = obj_tn_new;
-							obj.my_node.ParentNode.InsertBefore(obj.my_node,obj_index.my_node);
+							obj.my_node.ParentNode.InsertBefore(obj.my_node,other_obj.my_node);
 						}
 					}
 				}
@@ -277,22 +277,22 @@ namespace PulsarCfg
 						function.Nodes.Insert(treeView1.SelectedNode.Index-1,page_tn_new);
 						function.Nodes.Remove(treeView1.SelectedNode);
 						treeView1.SelectedNode = page_tn_new;
-						Pagina_class page_index = (Pagina_class)pageInCurrPos.Tag;
+						Pagina_class other_page = (Pagina_class)pageInCurrPos.Tag;
 						Pagina_class page = (Pagina_class)page_tn_new.Tag;
 						page.tr_node = page_tn_new;
 						Function_class funct = (Function_class)page_tn_new.Parent.Tag;
 						// The preview gets both indices before the swap, and then the two pages
 						// exchange m_index and the XML index attributes.
-						proxy.Call("TO_UI_exchangePagesInFunction", new object[] {page.m_index,page_index.m_index,funct._index});
+						proxy.Call("TO_UI_exchangePagesInFunction", new object[] {page.m_index,other_page.m_index,funct._index});
 						
 						int ind = page.m_index;
-						page.m_index = page_index.m_index;
-						page_index.m_index = ind;
+						page.m_index = other_page.m_index;
+						other_page.m_index = ind;
 						
-						if(page!=null && page_index!=null) {
-							page.my_node.ParentNode.InsertBefore(page.my_node,page_index.my_node);
+						if(page!=null && other_page!=null) {
+							page.my_node.ParentNode.InsertBefore(page.my_node,other_page.my_node);
 							((XmlElement)page.my_node).SetAttribute("index",page.m_index.ToString());
-							((XmlElement)page_index.my_node).SetAttribute("index",page_index.m_index.ToString());
+							((XmlElement)other_page.my_node).SetAttribute("index",other_page.m_index.ToString());
 						}
 					}
 				}
@@ -318,12 +318,12 @@ namespace PulsarCfg
 						page.Nodes.Remove(treeView1.SelectedNode);
 						treeView1.SelectedNode = obj_tn_new;
 						UIflashObj obj = (UIflashObj)obj_tn_new.Tag;
-						UIflashObj obj_index = (UIflashObj)objInCurrPos.Tag;
-						if(obj!=null && obj_index!=null) {
+						UIflashObj other_obj = (UIflashObj)objInCurrPos.Tag;
+						if(obj!=null && other_obj!=null) {
 							obj.tr_node = obj_tn_new;
 							// The XML element moves after its former right-hand neighbour,
 							// matching the tree.
-							obj.my_node.ParentNode.InsertAfter(obj.my_node,obj_index.my_node);
+							obj.my_node.ParentNode.InsertAfter(obj.my_node,other_obj.my_node);
 						}
 					}
 				}
@@ -335,20 +335,20 @@ namespace PulsarCfg
 						function.Nodes.Insert(treeView1.SelectedNode.Index+2,page_tn_new);
 						function.Nodes.Remove(treeView1.SelectedNode);
 						treeView1.SelectedNode = page_tn_new;
-						Pagina_class page_index = (Pagina_class)pageInCurrPos.Tag;
+						Pagina_class other_page = (Pagina_class)pageInCurrPos.Tag;
 						Pagina_class page = (Pagina_class)page_tn_new.Tag;
 						page.tr_node = page_tn_new;
 						Function_class funct = (Function_class)page_tn_new.Parent.Tag;
-						proxy.Call("TO_UI_exchangePagesInFunction", new object[] {page.m_index,page_index.m_index,funct._index});
+						proxy.Call("TO_UI_exchangePagesInFunction", new object[] {page.m_index,other_page.m_index,funct._index});
 						
 						int ind = page.m_index;
-						page.m_index = page_index.m_index;
-						page_index.m_index = ind;
+						page.m_index = other_page.m_index;
+						other_page.m_index = ind;
 						
-						if(page!=null && page_index!=null) {
-							page.my_node.ParentNode.InsertAfter(page.my_node,page_index.my_node);
+						if(page!=null && other_page!=null) {
+							page.my_node.ParentNode.InsertAfter(page.my_node,other_page.my_node);
 							((XmlElement)page.my_node).SetAttribute("index",page.m_index.ToString());
-							((XmlElement)page_index.my_node).SetAttribute("index",page_index.m_index.ToString());
+							((XmlElement)other_page.my_node).SetAttribute("index",other_page.m_index.ToString());
 						}
 					}
 				}

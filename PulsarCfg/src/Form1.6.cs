@@ -305,7 +305,7 @@ namespace PulsarCfg
         }
 
         /// <summary>Marks the user active (mouse over the window, wheel on the grid).</summary>
-        void Form2_MouseMove(object sender, MouseEventArgs e)
+        void Form1_MouseMove(object sender, MouseEventArgs e)
         {
             last_use_time = DateTime.Now;
         }

@@ -431,7 +431,7 @@ namespace UIComponents
             CommunicationObject comm;
             XmlElement my_temp = (XmlElement)oggetto;
             XmlDocument doc = oggetto.OwnerDocument;
-            CommunicationObject patate = null;
+            CommunicationObject chrono_target = null;
             if (_actual_temp_group != null && _actual_temp_group.addresses.Count > 0)
             {
                 comm = GenericComponent.KnxGroupIntoCommObjExt(_actual_temp_group.addresses[0], CommunicationObject.ObjFunctionType.sendValueVariation, comm_objects, ets_coll);
@@ -450,7 +450,7 @@ namespace UIComponents
                     my_temp.SetAttribute("setpoint_temp_comm_obj", comm._index.ToString());
                     if (use_extended_interface == false)
                     {
-                        patate = comm;
+                        chrono_target = comm;
                     }
 
                 }
@@ -480,7 +480,7 @@ namespace UIComponents
 
                     if (use_extended_interface)
                     {
-                        patate = comm;
+                        chrono_target = comm;
                     }
                 }
                 else
@@ -609,7 +609,7 @@ namespace UIComponents
             //----------- cronotermostato -------------------
             if (_use_chrono)
             {
-                if (_m_chrono != null && patate != null)
+                if (_m_chrono != null && chrono_target != null)
                 {
                     if (_use_extended_interface)
                     {
@@ -625,8 +625,8 @@ namespace UIComponents
                                 my_temp.SetAttribute("chrono_main_comm_obj", _m_chrono._main_comm_object._index.ToString());
                             if (_m_chrono._enable_comm_object != null)
                                 my_temp.SetAttribute("chrono_enable_comm_obj", _m_chrono._enable_comm_object._index.ToString());
-                            if (!_m_chrono._termo_mode_comm_objects.Contains(patate._index))
-                                _m_chrono._termo_mode_comm_objects.Add(patate._index, patate);
+                            if (!_m_chrono._termo_mode_comm_objects.Contains(chrono_target._index))
+                                _m_chrono._termo_mode_comm_objects.Add(chrono_target._index, chrono_target);
 
                             _m_chrono._mode_val_for_comfort = _mode_val_for_comfort;
                             _m_chrono._mode_val_for_standby = _mode_val_for_standby;
@@ -650,8 +650,8 @@ namespace UIComponents
                             if (_m_chrono._enable_comm_object != null)
                                 my_temp.SetAttribute("chrono_enable_comm_obj", _m_chrono._enable_comm_object._index.ToString());
 
-                            if (!_m_chrono._termo_setpoint_comm_objects.Contains(patate._index))
-                                _m_chrono._termo_setpoint_comm_objects.Add(patate._index, patate);
+                            if (!_m_chrono._termo_setpoint_comm_objects.Contains(chrono_target._index))
+                                _m_chrono._termo_setpoint_comm_objects.Add(chrono_target._index, chrono_target);
 
                             my_temp.SetAttribute("use_custom_interval", (_m_chrono._use_custom_interval) ? "1" : "0");
                             if (_m_chrono._use_custom_interval)

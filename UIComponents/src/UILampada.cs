@@ -113,8 +113,8 @@ namespace UIComponents
                     break;
                 }
 
-            List<object> all_consumo_daily_switch = searchObjByType(typeof(SysCalendarSwitch), true);
-            foreach (SysCalendarSwitch s in all_consumo_daily_switch)
+            List<object> all_calendar_switch = searchObjByType(typeof(SysCalendarSwitch), true);
+            foreach (SysCalendarSwitch s in all_calendar_switch)
                 if (s.index == _calendar_switch_index)
                 {
                     _calendar_switch = s;

@@ -160,7 +160,7 @@ namespace UIComponents
             XmlDocument doc = oggetto.OwnerDocument;
 
             CommunicationObject comm_obj;
-            CommunicationObject volume_obj = null;
+            CommunicationObject value_obj = null;
             if (_move_group != null)
             {
                 if (_move_group.addresses.Count > 0)
@@ -198,7 +198,7 @@ namespace UIComponents
                     if (comm_obj != null)
                     {
                         ogget.SetAttribute("value_comm_obj", comm_obj._index.ToString());
-                        volume_obj = comm_obj;
+                        value_obj = comm_obj;
                     }
                     else
                         return false;
@@ -238,10 +238,10 @@ namespace UIComponents
                 }
 
                 //aggiungo la lumi alla lista dei sw observers del comm obj dell'oggetto di scheduling
-                if (volume_obj != null)
+                if (value_obj != null)
                 {
-                    if (this._chrono_obj._switch_comm_objects != null && !this._chrono_obj._switch_comm_objects.Contains(volume_obj._index))
-                        this._chrono_obj._switch_comm_objects.Add(volume_obj._index, volume_obj);
+                    if (this._chrono_obj._switch_comm_objects != null && !this._chrono_obj._switch_comm_objects.Contains(value_obj._index))
+                        this._chrono_obj._switch_comm_objects.Add(value_obj._index, value_obj);
                 }
             }
 

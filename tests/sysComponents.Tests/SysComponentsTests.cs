@@ -127,7 +127,7 @@ public class SysComponentsTests {
         Assert.Equal("Gate", pbx.devices[0].name);
     }
 
-    // Form1.3 builds the add menu and the type table from these; Form1.5 reads GetAttributes()[0].
+    // Form1.Stage builds the add menu and the type table from these; Form1.AddCopyPaste reads GetAttributes()[0].
     [Fact]
     public void EveryDeviceTypeCarriesPriorityAndResources() {
         var asm = typeof(SysGenericObj).Assembly;

@@ -1,4 +1,4 @@
-// Issue 9: the configurator's editing commands, run through Form1 as Program builds it.
+// The configurator's editing commands, run through Form1 as Program builds it.
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -1,4 +1,4 @@
-// Issue 8: the project commands (new, open, save, autosave, close, archive), through Form1 as Program builds it.
+// The project commands (new, open, save, autosave, close, archive), through Form1 as Program builds it.
 using System;
 using System.IO;
 using System.Linq;

@@ -246,8 +246,8 @@ namespace PulsarCfg
                         // The tree text uses the page_description and page_dafault_label fields,
                         // not values read from paginaObj.
                         paginaNode.Text = page_description + " - " + page_dafault_label;
-                        paginaNode.ImageIndex = treeViewIcons.Images.IndexOfKey(((object)paginaObj).GetType().FullName);
-                        paginaNode.SelectedImageIndex = treeViewIcons.Images.IndexOfKey(((object)paginaObj).GetType().FullName);
+                        paginaNode.ImageIndex = treeViewIcons.Images.IndexOfKey(paginaObj.GetType().FullName);
+                        paginaNode.SelectedImageIndex = treeViewIcons.Images.IndexOfKey(paginaObj.GetType().FullName);
                         paginaNode.Tag = paginaObj;
                         
                         paginaObj.tr_node = paginaNode;
@@ -715,8 +715,8 @@ namespace PulsarCfg
 
                             TreeNode paginaNode = new TreeNode();
                             paginaNode.Text = PulsarCfg.Properties.MyResources.Page_description + " - " + paginaObj.name;
-                            paginaNode.ImageIndex = treeViewIcons.Images.IndexOfKey(((object)paginaObj).GetType().FullName);
-                            paginaNode.SelectedImageIndex = treeViewIcons.Images.IndexOfKey(((object)paginaObj).GetType().FullName);
+                            paginaNode.ImageIndex = treeViewIcons.Images.IndexOfKey(paginaObj.GetType().FullName);
+                            paginaNode.SelectedImageIndex = treeViewIcons.Images.IndexOfKey(paginaObj.GetType().FullName);
                             paginaNode.Tag = paginaObj;
                             paginaObj.tr_node = paginaNode;
                             fn.Nodes.Add(paginaNode);
@@ -776,8 +776,7 @@ namespace PulsarCfg
                             // Etichetta and Posizione are set before getDescriptionXml is called,
                             // so the preview receives the copied label and the shifted position.
                             obj.Etichetta = orig_obj_label;
-                            UIflashObj new_obj = obj;
-                            new_obj.Posizione = new Point(origin_obj.Posizione.X + 70, origin_obj.Posizione.Y);
+                            obj.Posizione = new Point(origin_obj.Posizione.X + 70, origin_obj.Posizione.Y);
                             
                             treeView1.SelectedNode.Nodes.Add(tn_obj);
                             proxy.Call(

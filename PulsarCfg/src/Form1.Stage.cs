@@ -441,7 +441,7 @@ namespace PulsarCfg {
 		/// </summary>
 		public void loadFlash() {
 			Flash.LoadMovie(0, Application.StartupPath + "\\base");
-				proxy = new ExternalInterfaceProxy((AxShockwaveFlashObjects.AxShockwaveFlash)Flash);
+				proxy = new ExternalInterfaceProxy(Flash);
 				proxy.ExternalInterfaceCall += new ExternalInterfaceCallEventHandler(proxy_ExternalInterfaceCall);
 
 			Flash.buttondel = new IForcePlayer.NotifyButtonRightButtonDel(flashRightButtonNotification);
@@ -658,7 +658,7 @@ namespace PulsarCfg {
 					return CurrentLanguage();
 
 				case "set_label":
-					set_all_properties((string)((object[])e.FunctionCall.Arguments)[0]);
+					set_all_properties((string)e.FunctionCall.Arguments[0]);
 					return null;
 				case "selectNode":
 					return null;

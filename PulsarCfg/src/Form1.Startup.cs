@@ -751,8 +751,7 @@ namespace PulsarCfg
                                                     MessageBoxDefaultButton.Button2);
             if (save_lang == DialogResult.Yes)
             {
-                string KeyPath = @"Software\ElteNia\Configurator";
-                RegistryKey sKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(KeyPath);
+                RegistryKey sKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath);
                 sKey.SetValue("PreferredLang", System.Threading.Thread.CurrentThread.CurrentUICulture.IetfLanguageTag);
             }
         }

@@ -121,31 +121,31 @@ namespace PulsarCfg
 			PrivilegesObj restrictions_obj;
 			foreach(TreeNode t in nodeToCheck.Nodes) {
 				if(t.Tag is Function_class)
-					restrictions_obj = (PrivilegesObj)((Function_class)t.Tag).restrictions;
+					restrictions_obj = ((Function_class)t.Tag).restrictions;
 				else if(t.Tag is Pagina_class)
-					restrictions_obj = (PrivilegesObj)((Pagina_class)t.Tag).restrictions;
+					restrictions_obj = ((Pagina_class)t.Tag).restrictions;
 				else 
-					restrictions_obj = (PrivilegesObj)((UIflashObj)t.Tag).restrictions;
+					restrictions_obj = ((UIflashObj)t.Tag).restrictions;
 				// A null restrictions object, or one with no groups and no users, skips matching
 				// but its children are still searched.
 				if(restrictions_obj != null)
 					if(restrictions_obj.groups.Count>0 || restrictions_obj.users.Count>0) {
 						if(groupUser is GroupObj) {
 							if(restrictions_obj.groups.IndexOf((GroupObj)groupUser)>=0) 
-								obj_res.Add((object)t.Tag);
+								obj_res.Add(t.Tag);
 						}
 						else if(groupUser is UserObj) {
 							// A user matches through its memberOf group or through a direct entry
 							// in users. The else-if adds a node only once even when both match.
 							if(((UserObj)groupUser).memberOf!=null) {
 								if(restrictions_obj.groups.IndexOf(((UserObj)groupUser).memberOf)>=0)
-									obj_res.Add((object)t.Tag);
+									obj_res.Add(t.Tag);
 								else if(restrictions_obj.users.IndexOf((UserObj)groupUser)>=0)
-									obj_res.Add((object)t.Tag);
+									obj_res.Add(t.Tag);
 							}
 							else {
 								if(restrictions_obj.users.IndexOf((UserObj)groupUser)>=0)
-									obj_res.Add((object)t.Tag);
+									obj_res.Add(t.Tag);
 							}
 						}
 						
@@ -167,7 +167,7 @@ namespace PulsarCfg
 		/// </summary>
 		void timer1_Tick(object sender, System.EventArgs e)
 		{
-			StatusBarPanel panel = (StatusBarPanel) m_statusBar.Panels[2];
+			StatusBarPanel panel = m_statusBar.Panels[2];
 			panel.Text = global::PulsarCfg.Properties.MyResources.AutoSaveMessage;
 			autoSaveMess.Start();
 			flashCfgFile.SaveXmlChange_tmp();
@@ -177,7 +177,7 @@ namespace PulsarCfg
 		{
 			// Stops itself, so the message is cleared once per autosave.
 			autoSaveMess.Stop();
-			StatusBarPanel panel = (StatusBarPanel) m_statusBar.Panels[2];
+			StatusBarPanel panel = m_statusBar.Panels[2];
 			panel.Text = "";
 		}
 		
@@ -654,7 +654,7 @@ namespace PulsarCfg
 							restoreSysObjOp = new UndoRedoOperation<SysGenObjBackup>(restoreSysObj);
 						undoRedo0.Push(restoreSysObjOp, backup0, "Remove " + obj_sys_to_del._name);
 						// if ets is deleted, we set ets_node (static xmlnode obj) to null
-						if(((Object)obj_sys_to_del).GetType()==typeof(SysEtsComp))
+						if(obj_sys_to_del.GetType()==typeof(SysEtsComp))
 							commonDefs.ets_node = null;
 						obj.ParentNode.RemoveChild(obj);
 						

@@ -471,19 +471,16 @@ namespace PulsarCfg
                         BaseType != typeof(Control)))
                     {
                         // move to the next property
-                        bool selectedItem = this.SelectNextPropertyGridItem(true);
-                        if (selectedItem) return true;
+                        if (this.SelectNextPropertyGridItem(true)) return true;
                     }
                 }
                 else if (tabControl1.SelectedIndex == 0 && treeView1.SelectedNode!=null)
                 {
-                    bool selectedItem = this.SelectNextTreeViewItemUI(true);
-                    if (selectedItem) return true;
+                    if (this.SelectNextTreeViewItemUI(true)) return true;
                 }
                 else if (tabControl1.SelectedIndex == 1 && treeViewSystem.SelectedNode != null)
                 {
-                    bool selectedItem = this.SelectNextTreeViewItemSys(true);
-                    if (selectedItem) return true;
+                    if (this.SelectNextTreeViewItemSys(true)) return true;
                 }
             }
             else if (shiftTab)
@@ -502,19 +499,16 @@ namespace PulsarCfg
                     if ((focusedControl != null) && (focusedControl.GetType().BaseType != typeof(Control)))
                     {
                         // move to the prev property
-                        bool selectedItem = this.SelectNextPropertyGridItem(false);
-                        if (selectedItem) return true;
+                        if (this.SelectNextPropertyGridItem(false)) return true;
                     }
                 }
                 else if (tabControl1.SelectedIndex == 0 && treeView1.SelectedNode!=null)
                 {
-                    bool selectedItem = this.SelectNextTreeViewItemUI(false);
-                    if (selectedItem) return true;
+                    if (this.SelectNextTreeViewItemUI(false)) return true;
                 }
                 else if (tabControl1.SelectedIndex == 1 && treeViewSystem.SelectedNode != null)
                 {
-                    bool selectedItem = this.SelectNextTreeViewItemSys(false);
-                    if (selectedItem) return true;
+                    if (this.SelectNextTreeViewItemSys(false)) return true;
                 }
             }
 
@@ -977,13 +971,11 @@ namespace PulsarCfg
         /// </summary>
         private void flashRightButtonNotification(Message m)
         {
-            uint coordinates = (uint)(int)m.LParam;
-
-            int intCoordinates = (int)(coordinates);
+            int intCoordinates = (int)m.LParam;
             // Example: an LParam of 0x00C80064 gives x = 0x0064 = 100 and y = 0x00C8 = 200. The
             // -65536 mask keeps only the high 16 bits and the unsigned shift moves them down, so y
             // always falls in 0..65535.
-            int x = (int)(65535 & intCoordinates);          //low-order work
+            int x = 65535 & intCoordinates;          //low-order work
             int y = (int)((uint)(-65536 & intCoordinates) >> 16); //high-order word
 
             Point p = new Point(x, y);

@@ -61,7 +61,7 @@ namespace PulsarCfg
             autoSave.Stop();
             flashCfgFile.Save();
             saveBtn.Enabled = false;
-            ((StatusBarPanel)m_statusBar.Panels[2]).Text = MyResources.MessageBox_caution_conf_save;
+            m_statusBar.Panels[2].Text = MyResources.MessageBox_caution_conf_save;
             autoSaveMess.Start();
         }
 

@@ -123,8 +123,7 @@ namespace UIComponents
         /// </summary>
         public string getDescriptionXml()
         {
-            string k = XmlToString((XmlElement)my_node);
-            return k;
+            return XmlToString((XmlElement)my_node);
         }
 
         public void updateNodeText()

@@ -773,34 +773,34 @@ namespace UIComponents
                         switch(_value_type)
                         {
                             case UIAnalogValEIBType.twobyte:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.analog_value, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.analog_value, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.fourbyte:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyte, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyte, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.onebyte:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.onebyte, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.onebyte, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.onebytesigned:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.onebytesigned, comm_objects, ets_coll,null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.onebytesigned, comm_objects, ets_coll,null,false);
                                 break;
                             case UIAnalogValEIBType.fourbyteintsigned:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintsigned, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintsigned, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.fourbyteintunsigned:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintunsigned, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintunsigned, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.twobyteintsigned:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintsigned, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintsigned, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.twobyteintunsigned:
-                               com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintunsigned, comm_objects, ets_coll, null,false);
+                               com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintunsigned, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.longint:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.its_long_int, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.its_long_int, comm_objects, ets_coll, null,false);
                                 break;
                             case UIAnalogValEIBType.metervalue:
-                              com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.its_meter_value, comm_objects, ets_coll, null,false);
+                              com = GenericComponent.KnxGroupIntoCommObjExt(value_group.addresses[0], CommunicationObject.ObjFunctionType.its_meter_value, comm_objects, ets_coll, null,false);
                                 break;
 
                         }
@@ -824,101 +824,101 @@ namespace UIComponents
                             case UIAnalogValEIBType.twobyte:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.analog_value, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.analog_value, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.fourbyte:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_4byte, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_4byte, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyte, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyte, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.onebyte:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_1byte, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_1byte, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.onebyte, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.onebyte, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.onebytesigned:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.value1byte_signed_internal, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.value1byte_signed_internal, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.onebytesigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.onebytesigned, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.fourbyteintsigned:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_4byte_int_signed, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_4byte_int_signed, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintsigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintsigned, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.fourbyteintunsigned:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_4byte_int_unsigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_4byte_int_unsigned, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintunsigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.fourbyteintunsigned, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.twobyteintsigned:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_twobyteint_signed, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_twobyteint_signed, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintsigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintsigned, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.twobyteintunsigned:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_twobyteint_unsigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_twobyteint_unsigned, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintunsigned, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.twobyteintunsigned, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.longint:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_long_int, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_long_int, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.its_long_int, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.its_long_int, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                             case UIAnalogValEIBType.metervalue:
                                 if (value_send_group.internal_use)
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_meter_value, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.internal_read_request_meter_value, comm_objects, ets_coll, null, false);
                                 }
                                 else
                                 {
-                                    com = (CommunicationObject)GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.its_meter_value, comm_objects, ets_coll, null, false);
+                                    com = GenericComponent.KnxGroupIntoCommObjExt(value_send_group.addresses[0], CommunicationObject.ObjFunctionType.its_meter_value, comm_objects, ets_coll, null, false);
                                 }
                                 break;
                         }

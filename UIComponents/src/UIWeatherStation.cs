@@ -187,7 +187,7 @@ namespace UIComponents
             //temperature
             if (this._temp_group != null && this._temp_group.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._temp_group.addresses[0], (CommunicationObject.ObjFunctionType)13, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._temp_group.addresses[0], CommunicationObject.ObjFunctionType.value2byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("temp_comm_obj", oggComOgg._index.ToString());
                 else
@@ -195,7 +195,7 @@ namespace UIComponents
             }
             if (this._left_br_sens != null && this._left_br_sens.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._left_br_sens.addresses[0], (CommunicationObject.ObjFunctionType)13, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._left_br_sens.addresses[0], CommunicationObject.ObjFunctionType.value2byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("left_br_comm_obj", oggComOgg._index.ToString());
                 else
@@ -203,7 +203,7 @@ namespace UIComponents
             }
             if (this._right_br_sens != null && this._right_br_sens.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._right_br_sens.addresses[0], (CommunicationObject.ObjFunctionType)13, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._right_br_sens.addresses[0], CommunicationObject.ObjFunctionType.value2byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("right_br_comm_obj", oggComOgg._index.ToString());
                 else
@@ -211,7 +211,7 @@ namespace UIComponents
             }
             if (this._mid_br_sens != null && this._mid_br_sens.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._mid_br_sens.addresses[0], (CommunicationObject.ObjFunctionType)13, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._mid_br_sens.addresses[0], CommunicationObject.ObjFunctionType.value2byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("mid_br_comm_obj", oggComOgg._index.ToString());
                 else
@@ -219,7 +219,7 @@ namespace UIComponents
             }
             if (this._wind_group != null && this._wind_group.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._wind_group.addresses[0], (CommunicationObject.ObjFunctionType)13, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._wind_group.addresses[0], CommunicationObject.ObjFunctionType.value2byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("wind_comm_obj", oggComOgg._index.ToString());
                 else
@@ -227,7 +227,7 @@ namespace UIComponents
             }
             if (this._elev_group != null && this._elev_group.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._elev_group.addresses[0], (CommunicationObject.ObjFunctionType)14, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._elev_group.addresses[0], CommunicationObject.ObjFunctionType.value4byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("elev_comm_obj", oggComOgg._index.ToString());
                 else
@@ -235,7 +235,7 @@ namespace UIComponents
             }
             if (this._azim_group != null && this._azim_group.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._azim_group.addresses[0], (CommunicationObject.ObjFunctionType)14, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._azim_group.addresses[0], CommunicationObject.ObjFunctionType.value4byte, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("azim_comm_obj", oggComOgg._index.ToString());
                 else
@@ -243,7 +243,7 @@ namespace UIComponents
             }
             if (this._rain_group != null && this._rain_group.addresses.Count > 0)
             {
-                oggComOgg = KnxGroupIntoCommObjExt(this._rain_group.addresses[0], (CommunicationObject.ObjFunctionType)1, comm_objects, ets_coll);
+                oggComOgg = KnxGroupIntoCommObjExt(this._rain_group.addresses[0], CommunicationObject.ObjFunctionType.on_offfb, comm_objects, ets_coll);
                 if (oggComOgg != null)
                     el.SetAttribute("rain_comm_obj", oggComOgg._index.ToString());
                 else

@@ -239,8 +239,7 @@ namespace UIComponents
 
             //AGGIORNAMENTO CON LA LINGUA
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(this.GetType().Namespace + ".Resources." + this.GetType().Name, System.Reflection.Assembly.GetExecutingAssembly());
-            TreeNode t_node = tr_node;
-            t_node.Text =(resources.GetString("object_default_label")+" - " + _name);
+            tr_node.Text =(resources.GetString("object_default_label")+" - " + _name);
 
             proxy_call("TO_UI_setObjAttribute", "label", _name);
         }

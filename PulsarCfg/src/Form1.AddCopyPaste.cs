@@ -401,12 +401,9 @@ namespace PulsarCfg
                 // fine undo stuff
 
                 flashCfgFile.SysConfiguration.RemoveChild(obj.my_node);
-                if (available_sysNode_subgroups.ContainsKey(obj.getHtmlName()))
-                {
-                    TreeNode subGrp_node = (TreeNode)available_sysNode_subgroups[obj.getHtmlName()];
-                    if (object.ReferenceEquals(subGrp_node.Tag, obj.tr_node))
-                        subGrp_node.Tag = null;
-                }
+                TreeNode sub = (TreeNode)available_sysNode_subgroups[obj.getHtmlName()];
+                if (sub != null && sub.Tag == obj.tr_node)
+                    sub.Tag = null;
                 treeViewSystem.SelectedNode.Remove();
 
             }

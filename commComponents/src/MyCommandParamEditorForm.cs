@@ -1353,12 +1353,12 @@ namespace commComponents
                             int i = 0;
                             foreach (GenericCommandParam gcp in gcd.param_description)
                             {
-                                if ((splitContainer1.Panel2.Controls[gcd._param_description[i].description] != null) &&
-                                    (param_temp.Contains(gcp.description)))
+                                Control pbox = splitContainer1.Panel2.Controls[gcd._param_description[i].description];
+                                if ((pbox != null) && (param_temp.Contains(gcp.description)))
                                 {
-                                    splitContainer1.Panel2.Controls[gcd._param_description[i].description].Text = param_temp[gcp.description].ToString();
-                                    if (splitContainer1.Panel2.Controls[gcd._param_description[i].description].Tag is string)
-                                        splitContainer1.Panel2.Controls[gcd._param_description[i].description].Tag = param_temp[gcp.description].ToString();
+                                    pbox.Text = param_temp[gcp.description].ToString();
+                                    if (pbox.Tag is string)
+                                        pbox.Tag = param_temp[gcp.description].ToString();
                                 }
                                 i++;
                             }

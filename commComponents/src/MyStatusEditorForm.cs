@@ -411,8 +411,8 @@ namespace commComponents {
 		}
 		/// <summary>
 		/// Builds the entries okButton_Click parses: 'Make Pause|interval' only when the interval
-		/// parses as an integer, or the alias plus '|exit' when exit_opt is checked and an exit is chosen. '-----' and
-		/// empty items are never added.
+		/// parses as an integer, or the alias plus '|exit' when exit_opt is checked and an exit is
+		/// chosen. '-----' and empty items are never added.
 		/// </summary>
 		private void importClick(object sender, EventArgs e) {
 			if (splitContainer1.Panel2.Controls["alias_list"] != null) {

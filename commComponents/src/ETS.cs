@@ -638,11 +638,11 @@ namespace commComponents
 			{
                 if (group_addr.Text.Length > 0)
                 {
-                    my_knx_group.addresses = new List<string>();
                     string groupstr = group_addr.Text;
 					if (KNXObject.isValidKnxGroupNum(ref groupstr))
                     {
 						group_addr.Text = groupstr;
+                        my_knx_group.addresses = new List<string>();
                         my_knx_group.addresses.Add(groupstr);
                         ((KnxWriteGroup)my_knx_group).internal_use = use_int.Checked;
                     }

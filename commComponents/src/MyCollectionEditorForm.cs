@@ -620,6 +620,9 @@ namespace commComponents
 			// example, removing node 2 of 3 turns "3-..." into "2-...".
 			if(this.treeView1.SelectedNode != null)
 				this.treeView1.Nodes.Remove(this.treeView1.SelectedNode);
+			// With no node left selected, the grid lets go of the removed element.
+			if(this.treeView1.SelectedNode == null)
+				this.propertyGrid.SelectedObject = null;
 				
 			foreach(TreeNode node in this.treeView1.Nodes)
 				node.Text = (node.Index+1).ToString()+"-"+getText(node.Tag);
@@ -653,14 +656,30 @@ namespace commComponents
 		}
 		
         /// <summary>
+        /// True while invokePropertyGridRefresh runs: the assignment and Refresh (which under Mono
+        /// assigns the selection again) raise SelectedObjectsChanged, whose handler calls back here.
+        /// </summary>
+        private bool refreshing;
+
+        /// <summary>
         /// This method refreshes in real time the propertyGrid
         /// </summary>
 		public void invokePropertyGridRefresh()
 		{
-            // Assigning the same object again makes the grid re-read all property values and
-            // descriptors, not just repaint them.
-            this.propertyGrid.SelectedObject = this.propertyGrid.SelectedObject;
-            this.propertyGrid.Refresh();
+            if (refreshing)
+                return;
+            refreshing = true;
+            try
+            {
+                // Assigning the same object again makes the grid re-read all property values and
+                // descriptors, not just repaint them.
+                this.propertyGrid.SelectedObject = this.propertyGrid.SelectedObject;
+                this.propertyGrid.Refresh();
+            }
+            finally
+            {
+                refreshing = false;
+            }
 		}
 
         /// <summary>
@@ -758,7 +777,15 @@ namespace commComponents
                 // A null resolver stops the document from fetching external resources it
                 // references while loading.
                 tmp_xmldoc.XmlResolver = null;
-                tmp_xmldoc.Load(openFileDialog1.FileName);
+                try
+                {
+                    tmp_xmldoc.Load(openFileDialog1.FileName);
+                }
+                catch (Exception ex) when (ex is System.Xml.XmlException || ex is System.IO.IOException || ex is UnauthorizedAccessException)
+                {
+                    MessageBox.Show(ex.Message, strings.Error_Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 // The root must be named Elements and carry a Type attribute equal to obj_type's
                 // full name, as export writes it. Any other file is ignored with no message.
                 if (tmp_xmldoc.DocumentElement.Name == "Elements")

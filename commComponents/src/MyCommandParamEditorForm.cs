@@ -1065,11 +1065,12 @@ namespace commComponents
                     string item = alias_list[i];
                     //checking the output option
                     int tmp=0;
-                    // An alias followed by a whole number is rejoined with it as its output, with
-                    // 0 shown as All. Example: "Power|%P500|Vol+|3" yields "Power", "Make
-                    // Pause|500" and "Vol+|3". For "Vol+", the next part "3" parses, so it is
-                    // appended and i skips past it.
-                    if(i+1<alias_list.Length && Int32.TryParse(alias_list[i+1], out tmp)) {
+                    // An alias followed by an output number, 0 to 8 as the output list writes
+                    // them, is rejoined with it as its output, with 0 shown as All. Example:
+                    // "Power|%P500|Vol+|3" yields "Power", "Make Pause|500" and "Vol+|3". For
+                    // "Vol+", the next part "3" is an output, so it is appended and i skips past
+                    // it. Another number, such as an alias "10", stays an entry of its own.
+                    if(i+1<alias_list.Length && Int32.TryParse(alias_list[i+1], out tmp) && tmp >= 0 && tmp <= 8) {
                         //yes it's the exit value (All, 1 to 8)
                         item += "|" + alias_list[i + 1].Replace("0", "All");
                         i++;

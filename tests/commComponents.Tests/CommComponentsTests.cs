@@ -178,6 +178,63 @@ public class CommComponentsTests {
         });
     }
 
+    public class Remote {
+        public List<string[]> GetIRCommandsForSelector() { return new List<string[]> { new[] { "0", "Power" }, new[] { "1", "10" } }; }
+    }
+
+    [Fact]
+    public void RemoteCommandQueueIsRebuiltFromItsStoredTextAndWrittenBackTheSame() {
+        var remote = new Remote();
+        var send = new GenericCommandDesc("sendCommandForRemote", "TV-Send", 1, (string[])null, "tv", 0, remote, 7);
+        Ui.Run(() => {
+            var form = new MyCommandParamEditorForm();
+            form.SetItemsInList(new List<GenericCommandDesc> { send });
+            form.Show();
+            form.SetParametersValue("Power|10|%P500|Power|3");
+            form.SetSelectedItem(send);
+            var panel = Ui.Field<SplitContainer>(form, "splitContainer1").Panel2;
+            // the alias "10" is no output: outputs are 0 (All) to 8
+            Assert.Equal(new[] { "Power", "10", "Make Pause|500", "Power|3" }, ((ListBox)panel.Controls["selection_list"]).Items.Cast<string>());
+            Call(form, "okButton_Click", form, EventArgs.Empty);
+            Assert.Equal("Power|10|%P500|Power|3", form.param_res);
+        });
+    }
+
+    [Fact]
+    public void CollectionEditorShowsTheSelectedElementLetsGoOfTheLastRemovedOneAndSurvivesABadImport() {
+        string bad = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(bad, "<Elements Type=");
+        Ui.Run(() => {
+            var form = new MyCollectionEditorForm();
+            form.SetObjType(typeof(Light));
+            form.my_list = new List<Light> { new Light() };
+            form.populateTree();
+            form.ShowImportExportBtn();
+            form.Show();
+            var tree = Ui.Field<TreeView>(form, "treeView1");
+            var grid = Ui.Field<PropertyGrid>(form, "propertyGrid");
+            tree.SelectedNode = tree.Nodes[0];
+            Assert.Same(tree.Nodes[0].Tag, grid.SelectedObject);
+            // the import dialog (Mono's) is given the file and its Open button pressed
+            var dialog = Ui.Field<OpenFileDialog>(form, "openFileDialog1");
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => {
+                timer.Stop();
+                var own = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", own).GetValue(dialog)).Text = bad;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", own).GetValue(dialog)).PerformClick();
+                DismissDialogs();
+            };
+            timer.Start();
+            Call(form, "importBtn_Click", form, EventArgs.Empty);
+            Assert.Single(tree.Nodes.Cast<TreeNode>());
+            tree.SelectedNode = tree.Nodes[0];
+            Call(form, "removeButton_Click", form, EventArgs.Empty);
+            Assert.Empty(tree.Nodes);
+            Assert.Null(grid.SelectedObject);
+        });
+    }
+
     [Fact]
     public void EtsDialogTreeComesFromEtsNodeAndADoubleClickPicksTheGroup() {
         var root = new TreeNode("Project");
@@ -196,6 +253,17 @@ public class CommComponentsTests {
                 timer.Tick += (s, e) => { timer.Stop(); Call(ets, "treeView1_DoubleClick", ets, EventArgs.Empty); };
                 timer.Start();
                 Assert.Equal(DialogResult.OK, ets.showEtsDialog("0/1/3", group));
+                Assert.Equal("0/1/3", group.ToString());
+                // an invalid address typed, OK refused, the dialog closed: the group keeps its address
+                timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) => {
+                    timer.Stop();
+                    Ui.Field<TextBox>(ets, "group_addr").Text = "1/2/x";
+                    DismissDialogs();
+                    Call(ets, "ok_btn_Click", ets, EventArgs.Empty);
+                };
+                timer.Start();
+                Assert.Equal(DialogResult.Cancel, ets.showEtsDialog("0/1/3", group));
                 Assert.Equal("0/1/3", group.ToString());
             });
         } finally {

@@ -117,6 +117,9 @@ namespace PulsarWeb
         
         public void Restart()
         {
+            // no thread when the port was busy at construction: there is no listener to restart
+            if (th == null)
+                return;
             th.Abort();  // kill the old thread
 
             // kill the thread in case that an listener is running
@@ -172,7 +175,7 @@ namespace PulsarWeb
         public void KillServer()
         {
             listen = false;
-            if (th.IsAlive)
+            if (th != null && th.IsAlive)
             {
                 myListener.Stop();
                 // stop the thread in case that an listener is running

@@ -27,7 +27,7 @@ public class WebServerTests {
     }
 
     [Fact]
-    public void StatusTextIsSentWholeAndASecondServerOnTheBusyPortReportsItIsOff() {
+    public void StatusTextIsSentWholeAndASecondServerOnTheBusyPortReportsItIsOffAndStopsQuietly() {
         string root = Path.Combine(Path.GetTempPath(), "webroot_" + Path.GetRandomFileName());
         Directory.CreateDirectory(root);
         File.WriteAllText(Path.Combine(root, "index.html"), "x");
@@ -36,6 +36,8 @@ public class WebServerTests {
         var second = new WebServer(root + "/", "index.html");
         try {
             Assert.False(second.ServerStatusOn());
+            second.Restart();
+            second.KillServer();
             using (var http = new HttpClient()) {
                 byte[] body = http.GetByteArrayAsync("http://127.0.0.1:5050/index.html?cmd=connect").Result;
                 Assert.Equal("Temperatura città 21°", Encoding.UTF8.GetString(body));
